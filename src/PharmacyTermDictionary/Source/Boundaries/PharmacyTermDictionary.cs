@@ -1,0 +1,6 @@
+namespace PharmacyTermDictionary
+{
+    public enum MouseEvent : int { None = 0, Click = 1, Hover = 2 };
+    public enum PartOfSpeech : int { n = 0, v = 1, adj = 2 };
+    
+}

@@ -1,0 +1,29 @@
+namespace PharmacyTermDictionary
+{
+    class Setting
+    {
+        public const string TERM_SEP_STRING = "[$]";	//Chuoi phan cach giua cac mo tu
+        public const string TERM_PART_SEP = "#$%";	//Chuoi phan cach giua mo tu
+        public static string RefFileName = "TaiLieuThamKhao.txt";
+        public static string TermDataFileName = "V - E GLOSSARY.txt";
+        public static string IndexFileName = "PrimaryIndex.idx";
+        public static string DictFileName = @"Data\PharmTermDict.ptd";
+        public static string TempFile = @"Data\TemporaryDict.temp";
+        public static string BackupFile = @"Data\BackUp.bin";
+        public static string ImageDir = @"Data\Media\Images";//Thư mục chứa hình minh họa
+
+        public static string EnglishIndexFileName = "EnPrimaryIndex.idx";
+        public static string VietnameseIndexFileName = "VnPrimaryIndex.idx";
+        public static string IndexDir = @"Index";
+        public static string VnIndex = "VnIndex";
+        public static string EnIndex = "EnIndex";
+        public static string VnWordFile = "VnWord.vn";
+        public const int DictHeaderLength = 512;	//Độ dài của Header trong file từ điển
+        public static int TermPart = 5;	//Số từ điển được truy cập cùng lúc
+        public Setting()
+        {
+
+        }
+    }
+
+}
