@@ -12,7 +12,7 @@ namespace PharmacyTermDictionary.Boundaries
 {
 	internal class AddNewTermBoundary : System.Windows.Forms.Form
 	{
-		private Soldadex.Collections.BalancedBinaryTree<string> SpellChecker;
+		private Soldadex.Collections.BinarySearchTree<string> SpellChecker;
 		#region private
 		private System.ComponentModel.IContainer components = null;
 		public string[] IndexWords;
@@ -542,7 +542,7 @@ namespace PharmacyTermDictionary.Boundaries
 		{
 			//Khởi tạo nút xổ Menu chính
 			cmdOpenMainMenu.Slide=4;
-			cmdOpenMainMenu.Image=new Bitmap("img\\mainmenu.png");
+			cmdOpenMainMenu.Image=new Bitmap("img/mainmenu.png");
 			cmdOpenMainMenu.EnumShape=Shape.Round;
 			mitemMoveTop.Enabled =mitemMoveDown.Enabled =mitemMoveUp.Enabled =mitemMoveBottom.Enabled =mitemRemove.Enabled =mstripRemove.Enabled =false;
 			this.SetStyle(
@@ -1004,7 +1004,7 @@ namespace PharmacyTermDictionary.Boundaries
 						{
 							if (_OldTermValue[i].DisplayImage!=null )
 								_OldTermValue[i].DisplayImage.Dispose();
-							FileOperation.DeleteFile(Application.StartupPath +"\\"+Setting.ImageDir+"\\"+_OldTermValue[i].ImageName);
+							FileOperation.DeleteFile(Application.StartupPath +"/"+Setting.ImageDir+"/"+_OldTermValue[i].ImageName);
 						}
 				}
 				this._alPrimaryEntites=_ctrlDict.Update(_aOldPrimaryEntries,_alSavedTermEntity, out alIndex);
@@ -1597,7 +1597,7 @@ namespace PharmacyTermDictionary.Boundaries
 			if (SpellChecker==null)
 			{
 				
-				SpellChecker=new Soldadex.Collections.BalancedBinaryTree<string>();
+				SpellChecker=new Soldadex.Collections.BinarySearchTree<string>();
 				LoadingSpellCheckLib_Timer.Enabled =true;
 			}	
 			else
@@ -1648,7 +1648,7 @@ namespace PharmacyTermDictionary.Boundaries
 			{
 				if(this.SpellChecker ==null)
 				{
-					SpellChecker=new Soldadex.Collections.BalancedBinaryTree<string>(); 
+					SpellChecker=new Soldadex.Collections.BinarySearchTree<string>(); 
 					LoadingSpellCheckLib_Timer.Enabled=true;
 				}
 			}

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
+using PharmacyTermDictionary.Controllers;
 
 namespace PharmacyTermDictionary
 {
@@ -13,7 +15,34 @@ namespace PharmacyTermDictionary
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            if (!File.Exists(Setting.DictFileName))
+                BuildDictionary();
             Application.Run(new DictMainBoundary());
+        }
+
+        /// <summary>
+        /// Lần chạy đầu: xây từ điển từ bảng thuật ngữ đi kèm.
+        /// </summary>
+        static void BuildDictionary()
+        {
+            string enIndex = Setting.IndexDir + "/" + Setting.EnIndex + "/" + Setting.EnglishIndexFileName;
+            foreach (string dir in new string[] { Setting.ImageDir, Setting.IndexDir + "/" + Setting.EnIndex, Setting.IndexDir + "/" + Setting.VnIndex })
+                FileOperation.IsExistAndCreateFolder(dir);
+            TermController tc = new TermController();
+            tc.ReadReference(Setting.RefFileName);
+            tc.ConvertDataFromFile(Setting.TermDataFileName);
+            tc.WriteDict(Setting.DictFileName);
+            tc.WriteIndex(enIndex, 0);
+            // Bỏ số đếm ở cuối file: các bộ đọc của DictController chỉ đọc bản ghi
+            FileStream fs = FileOperation.OpenFile(enIndex, 2);
+            fs.SetLength(fs.Length - 4);
+            fs.Close();
+            // WritePrimaryIndex mở file chỉ mục tiếng Việt với FileMode.Truncate
+            FileOperation.OpenFile(Setting.IndexDir + "/" + Setting.VnIndex + "/" + Setting.VietnameseIndexFileName, 1).Close();
+            EnDictController en = new EnDictController();
+            en.Build();
+            en.WriteFiles();
+            en.Defragment();
         }
     }
 }

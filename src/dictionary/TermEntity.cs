@@ -334,8 +334,8 @@ namespace PharmacyTermDictionary
             s += "</td></tr>";
             s += "<tr ><td class=\"hide\" align=\"center\">";
             s += "<img id=\"img" + index +
-                "\" src='" + Application.StartupPath + "\\" + Setting.ImageDir +
-                "\\" + _strImageName + "' class=\"show\"/>";
+                "\" src='" + Application.StartupPath + "/" + Setting.ImageDir +
+                "/" + _strImageName + "' class=\"show\"/>";
             s += "</td></tr></table> </div>";
             return s;
         }
@@ -398,7 +398,7 @@ namespace PharmacyTermDictionary
             UploadImage uIData = new UploadImage();
             if (_strImageName != "")
             {
-                uIData.Path = Application.StartupPath + "\\" + Setting.ImageDir + "\\" +
+                uIData.Path = Application.StartupPath + "/" + Setting.ImageDir + "/" +
                             _strImageName;
                 uIData.ImageType = ".png";
             }
@@ -482,7 +482,7 @@ namespace PharmacyTermDictionary
                 {
                     if (_bmpDisplayImage != null)
                     {
-                        FileOperation.SaveImage(_bmpDisplayImage, Setting.ImageDir + "\\" + _strImageName);
+                        FileOperation.SaveImage(_bmpDisplayImage, Setting.ImageDir + "/" + _strImageName);
                     }
                 }
             }

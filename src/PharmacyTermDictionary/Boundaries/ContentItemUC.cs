@@ -25,6 +25,7 @@ namespace PharmacyTermDictionary.Boundaries
             using (Graphics graph = this.CreateGraphics())
             {
                 _tMetric = _renderer.GetTextMetrics(graph);
+                if (_tMetric.Height == 0) _tMetric.Height = tboxContent.Font.Height; // Mono: renderer cho chiều cao 0
             }
             defaultFont = tboxContent.Font;
         }
@@ -40,7 +41,7 @@ namespace PharmacyTermDictionary.Boundaries
         private bool _bSelected = false;
         private bool _bClicked;
         private int _iSingleLineHeight;
-        public static BalancedBinaryTree<string> SpellChecker = null;
+        public static BinarySearchTree<string> SpellChecker = null;
         public static bool IsSpellCheckingOn = true;
         public static bool checkAsTyping = false;
 

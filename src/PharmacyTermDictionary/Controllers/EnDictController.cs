@@ -13,7 +13,7 @@ namespace PharmacyTermDictionary.Controllers
 		public EnDictController()
 		{
 			InitialHashIndices();
-			IndexDirectory = Setting.IndexDir + "\\" + Setting.EnIndex + "\\";
+			IndexDirectory = Setting.IndexDir + "/" + Setting.EnIndex + "/";
 			IndexFileName = Setting.EnglishIndexFileName;
 		}
 		#endregion
@@ -271,7 +271,7 @@ namespace PharmacyTermDictionary.Controllers
 
 					// remove all primary entries which have the same primary key from originadl list
 					int lower_pos =-1, upper_pos = -1;
-					bool foundout = this.BinarySearch(NewPrimaryEntries, First_PriEntity.Key, out lower_pos, out upper_pos);
+					bool foundout = this.BinarySearch(NewPrimaryEntries, First_PriEntity.Key, ref lower_pos, ref upper_pos);
 					RemovedPrimaryEntries = new ArrayList();
 					if(foundout)
 					{
@@ -413,10 +413,10 @@ namespace PharmacyTermDictionary.Controllers
 				/*if ok*/
 				if (result)
 				{
-					result = FileOperation.Copy(Application.StartupPath + "\\" + Setting.TempFile, Application.StartupPath + "\\" + Setting.DictFileName);
+					result = FileOperation.Copy(Application.StartupPath + "/" + Setting.TempFile, Application.StartupPath + "/" + Setting.DictFileName);
 	
 					if (result)
-						FileOperation.DeleteFile(Application.StartupPath + "\\" + Setting.TempFile);
+						FileOperation.DeleteFile(Application.StartupPath + "/" + Setting.TempFile);
 				}
 			}
 			
@@ -427,8 +427,8 @@ namespace PharmacyTermDictionary.Controllers
 		{
 			string content =
 				"<html><head><title></title><meta http-equiv='Content-Type' content='text/html; charset=utf-8'>";
-			content+= SetCSS( Application.StartupPath+ "\\Style.css");
-			content += GetJavaScripts(Application.StartupPath + "\\javaScripts.js");
+			content+= SetCSS( Application.StartupPath+ "/Style.css");
+			content += GetJavaScripts(Application.StartupPath + "/javaScripts.js");
 			content +="</head><body style='FONT-SIZE: 10pt; FONT-FAMILY: Tahoma, Arial'>";
 
 			for (int i=0; i<ate.Length; i++)

@@ -99,7 +99,7 @@ namespace PharmacyTermDictionary.Controllers
             {
                 for (int i = this._aHashIndex.Length - 1; i >= 0; i--)
                 {
-                    _aHashIndex[i].WriteFile(dir + @"\" + HashIndexFileNames[i]);
+                    _aHashIndex[i].WriteFile(dir + @"/" + HashIndexFileNames[i]);
                 }
             }
             catch { return false; }
@@ -295,7 +295,7 @@ namespace PharmacyTermDictionary.Controllers
         {
             for (int i = this._aHashIndex.Length - 1; i >= 0; i--)
             {
-                _aHashIndex[i].ReadFile(dir + @"\" + HashIndexFileNames[i]);
+                _aHashIndex[i].ReadFile(dir + @"/" + HashIndexFileNames[i]);
             }
             return true;
         }

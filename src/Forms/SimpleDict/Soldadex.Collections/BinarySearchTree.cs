@@ -4,7 +4,7 @@ namespace Soldadex.Collections
     using System.Collections;
     using System.Collections.Generic;
 
-    public sealed class BinarySearchTree<T> : ICollection<T>, IReadOnlyCollection<T>
+    public sealed class BinarySearchTree<T> : ICollection<T>, IReadOnlyCollection<T>, System.Collections.Generic.ICollection<T>
         where T : IComparable<T>
     {
         private Node _Root;
@@ -22,7 +22,7 @@ namespace Soldadex.Collections
         /// <summary>
         /// Gets a value indicating whether the collection is read-only.
         /// </summary>
-        Boolean ICollection<T>.IsReadOnly
+        Boolean System.Collections.Generic.ICollection<T>.IsReadOnly
         {
             get { return false; }
         }
@@ -89,7 +89,7 @@ namespace Soldadex.Collections
             return true;
         }
 
-        void ICollection<T>.Add(T Item)
+        void System.Collections.Generic.ICollection<T>.Add(T Item)
         {
             Add(Item);
         }
@@ -198,7 +198,7 @@ namespace Soldadex.Collections
             return new AscendingOrderEnumerator(_Root);
         }
 
-        IEnumerator<T> IEnumerable<T>.GetEnumerator()
+        System.Collections.Generic.IEnumerator<T> System.Collections.Generic.IEnumerable<T>.GetEnumerator()
         {
             return GetEnumerator();
         }
@@ -398,7 +398,7 @@ namespace Soldadex.Collections
         /// <summary>
         /// Enables enumeration of a binary search tree instance in ascending order.
         /// </summary>
-        public struct AscendingOrderEnumerator : IEnumerator<T>
+        public struct AscendingOrderEnumerator : System.Collections.Generic.IEnumerator<T>
         {
             /// <summary>
             /// Represents the node to be visited next during the enumeration.

@@ -50,8 +50,8 @@ namespace PharmacyTermDictionary
             _Speaker = new TextToSpeechEntity();
             lboxIndex.SelectionMode = SelectionMode.One;
             tboxResultTerm.Text = "";
-            _bmpSearchCmd = new Bitmap(@"img\btn_search.png");
-            _bmpMainMenu = new Bitmap(@"img\mainmenu.png");
+            _bmpSearchCmd = new Bitmap(@"img/btn_search.png");
+            _bmpMainMenu = new Bitmap(@"img/mainmenu.png");
             _iPreDictIndexInCombo = -1;
             mitemShowIndex.Text = "Ẩn chỉ mục";
             _bIndexShowed = true;
@@ -219,7 +219,7 @@ namespace PharmacyTermDictionary
                 cmdKeepVisual.Slide = 6;
                 cmdKeepVisual.OnKeepVisual += new Boundaries.MyVisualBox.KeepVisualProcess(cmdKeepVisual_OnKeepVisual);
                 wbrowserResult.ObjectForScripting = this;
-                wbrowserResult.Navigate(Application.StartupPath + @"\" + "IntroPage.htm");
+                wbrowserResult.Navigate(Application.StartupPath + @"/" + "IntroPage.htm");
                 tboxTerm.Focus();
             }
             catch
@@ -431,7 +431,7 @@ namespace PharmacyTermDictionary
             if (cboxLoaiTuDien.SelectedIndex == 0)
             {
                 _DictControl = new EnDictController();
-                VietKeyHandler.InputMethod = InputMethods.TELEX;
+                VietKeyHandler.InputMethod = InputMethods.Telex;
                 cmdSpeech.Visible = true;
                 cmdSpeech.Enabled = false;
             }
@@ -472,7 +472,7 @@ namespace PharmacyTermDictionary
                        MessageBoxButtons.OKCancel);
                    panel.ShowDialog();
                    DialogResult result = panel.Result;
-                   if (result == DialogResult.Yes)
+                   if (result == DialogResult.OK)
                    {
                        int iSelectedIdx = lboxIndex.SelectedIndex;
                        // Remove terms in a dictionary

@@ -14,7 +14,7 @@ namespace PharmacyTermDictionary.Controllers
             : base()
         {
             InitialHashIndices();
-            IndexDirectory = Setting.IndexDir + "\\" + Setting.VnIndex + "\\";
+            IndexDirectory = Setting.IndexDir + "/" + Setting.VnIndex + "/";
             IndexFileName = Setting.VietnameseIndexFileName;
             this.WordFileName = Setting.VnWordFile;
         }
@@ -76,6 +76,7 @@ namespace PharmacyTermDictionary.Controllers
             {
                 FileStream fsTemp = FileOperation.OpenFile(IndexDirectory + this.WordFileName, 1);
                 StreamWriter sw = new StreamWriter(fsTemp, UnicodeEncoding.Unicode);
+                sw.NewLine = "\r\n"; // ReadWords tách theo "\r\n" (Mono ghi "\n")
                 for (int i = 0; i < words.Length; ++i)
                 {
                     sw.WriteLine(words[i]);
@@ -195,7 +196,7 @@ namespace PharmacyTermDictionary.Controllers
                     for (int i = 1; i < PrimaryEntries.Count; i+=2)
                     {
                         PrimaryEntryEntity newpee = (PrimaryEntryEntity)PrimaryEntries[i];
-                        offset = _aHashIndex[0].FindPosToInsert(newpee.Key, ref bExist);
+                        offset = _aHashIndex[0].FindPosToInsert(newpee.Key, out bExist);
                         if (offset < lowerSearchPos)
                             lowerSearchPos = offset;
                     }
@@ -266,7 +267,7 @@ namespace PharmacyTermDictionary.Controllers
                     bool bExist = false;
                     int i;
                     PrimaryEntryEntity curpee = (PrimaryEntryEntity)newKeyList[1];
-                    offset = _aHashIndex[0].FindPosToInsert(curpee.Key, ref bExist);
+                    offset = _aHashIndex[0].FindPosToInsert(curpee.Key, out bExist);
                     if (offset < Int64.MaxValue)
                         primayIndecies = this.ReadPrimaryIndex(offset, Int64.MaxValue);
                     else
@@ -349,8 +350,8 @@ namespace PharmacyTermDictionary.Controllers
         {
             string content = "<html><head><title></title>" +
             "<meta http-equiv='Content-Type' content='text/html; charset=utf-8'>";
-            content += SetCSS(Application.StartupPath + "\\Style.css");
-            content += GetJavaScripts(Application.StartupPath + "\\javaScripts.js");
+            content += SetCSS(Application.StartupPath + "/Style.css");
+            content += GetJavaScripts(Application.StartupPath + "/javaScripts.js");
             content += "</head><body style='FONT-SIZE: 10pt; FONT-FAMILY: Tahoma, Arial'>";
             for (int i = 0; i < ate.Length; ++i)
             {

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Soldadex.Collections
 {
 	public interface IDictionary<K, V> : IReadOnlyCollection<KeyValuePair<K, V>>
