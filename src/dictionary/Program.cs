@@ -23,7 +23,7 @@ namespace PharmacyTermDictionary
         /// <summary>
         /// Lần chạy đầu: xây từ điển từ bảng thuật ngữ đi kèm.
         /// </summary>
-        static void BuildDictionary()
+        internal static void BuildDictionary()
         {
             string enIndex = Setting.IndexDir + "/" + Setting.EnIndex + "/" + Setting.EnglishIndexFileName;
             foreach (string dir in new string[] { Setting.ImageDir, Setting.IndexDir + "/" + Setting.EnIndex, Setting.IndexDir + "/" + Setting.VnIndex })

@@ -37,15 +37,6 @@ namespace PharmacyTermDictionary.Boundaries
                     AddButton("cmdNo", "Không", DialogResult.No);
                     CancelButton = AddButton("cmdCancel", "Hủy", DialogResult.Cancel);
                     break;
-                case MessageBoxButtons.RetryCancel:
-                    AcceptButton = AddButton("cmdRetry", "Thử lại", DialogResult.Retry);
-                    CancelButton = AddButton("cmdCancel", "Hủy", DialogResult.Cancel);
-                    break;
-                case MessageBoxButtons.AbortRetryIgnore:
-                    AddButton("cmdAbort", "Dừng", DialogResult.Abort);
-                    AcceptButton = AddButton("cmdRetry", "Thử lại", DialogResult.Retry);
-                    AddButton("cmdIgnore", "Bỏ qua", DialogResult.Ignore);
-                    break;
                 default:
                     AcceptButton = CancelButton = AddButton("cmdOK", "OK", DialogResult.OK);
                     break;

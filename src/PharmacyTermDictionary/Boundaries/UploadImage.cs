@@ -66,19 +66,12 @@ namespace PharmacyTermDictionary.Boundaries
                 _bmpDisplay = null;
                 if (File.Exists(value))
                 {
-                    try
+                    using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(value)))
+                    using (Image img = Image.FromStream(ms))
                     {
-                        using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(value)))
-                        using (Image img = Image.FromStream(ms))
-                        {
-                            _bmpDisplay = new Bitmap(img);
-                        }
-                        _strImageType = System.IO.Path.GetExtension(value);
+                        _bmpDisplay = new Bitmap(img);
                     }
-                    catch
-                    {
-                        // Tập tin hỏng: xem như không có hình
-                    }
+                    _strImageType = System.IO.Path.GetExtension(value);
                 }
                 picImage.Image = _bmpDisplay;
             }

@@ -1,0 +1,216 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using PharmacyTermDictionary.Boundaries;
+using PharmacyTermDictionary.Controllers;
+using Xunit;
+using static PharmacyTermDictionary.Tests.TestHelpers;
+
+namespace PharmacyTermDictionary.Tests
+{
+    /// <summary>The main window's jobs, on the dictionary a first start builds from the shipped glossary.</summary>
+    public class MainWindowTests : IDisposable
+    {
+        readonly DictMainBoundary _form;
+
+        public MainWindowTests()
+        {
+            FreshDictionary();
+            _form = new DictMainBoundary();
+            _form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                form.Dispose();
+        }
+
+        ListBox Index { get { return Field<ListBox>(_form, "lboxIndex"); } }
+        TextBox Term { get { return Field<TextBox>(_form, "tboxTerm"); } }
+        string Shown { get { return Field<TextBox>(_form, "tboxResultTerm").Text; } }
+        ComboBox Dicts { get { return Field<ComboBox>(_form, "cboxLoaiTuDien"); } }
+
+        // The HTML the window puts into its result pane for a word
+        string Html(string key)
+        {
+            return (string)Call(_form, "SearchAndDisplayHtml", key);
+        }
+
+        void Select(string word)
+        {
+            Index.SelectedIndex = Index.Items.IndexOf(word);
+        }
+
+        [Fact]
+        public void StartOpensTheEnglishVietnameseDictionaryWithItsIndex()
+        {
+            Assert.True(File.Exists(Setting.DictFileName));
+            Assert.Equal("Từ điển Anh-Việt", Dicts.Text);
+            Assert.Equal(19, Index.Items.Count);
+            Assert.Equal("active pharmaceutical ingredient", Index.Items[0]);
+            Assert.Equal("validation", Index.Items[18]);
+        }
+
+        [Fact]
+        public void EnglishTermIsFoundByTypingEnterTheSearchButtonAndTheIndex()
+        {
+            Type(Term, "bioav");
+            Assert.Equal("bioavailability", Index.SelectedItem);
+            Type(Term, "\r");
+            Assert.Equal("bioavailability", Shown);
+            string html = Html("bioavailability");
+            Assert.Contains("sinh khả dụng", html);
+            Assert.Contains("rate and extent", html);
+            Assert.Contains("Tốc độ và mức độ", html);
+            Assert.Contains("WHO Expert Committee", html);
+
+            Select("placebo");
+            Click(Field<MyButtonImage>(_form, "cmdSearch"));
+            Assert.Equal("placebo", Shown);
+
+            Select("tablet");
+            Click(Index);
+            Assert.Equal("tablet", Shown);
+            Assert.Equal("tablet", Term.Text);
+        }
+
+        [Fact]
+        public void WordNotInTheDictionaryGivesNoResult()
+        {
+            Assert.Equal("", Html("aspirin"));
+            Assert.Equal("", Html(""));
+        }
+
+        [Fact]
+        public void VietnameseTermIsFoundAfterSwitchingDictionary()
+        {
+            Dicts.SelectedIndex = 1;
+            Application.DoEvents();
+            Assert.True(Field<ToolStripMenuItem>(_form, "mitemVnDict").Checked);
+            Assert.False(Field<Button>(_form, "cmdSpeech").Visible);
+            Assert.Single(Index.Items.Cast<string>(), word => word == "hạn dùng");
+
+            Type(Term, "han5 du2ng\r");
+            Assert.Equal("hạn dùng", Shown);
+            string html = Html("hạn dùng");
+            Assert.Contains("expiry date", html);
+            Assert.Contains("expiration date", html);
+
+            Click(Field<ToolStripMenuItem>(_form, "mitemEnDict"));
+            Assert.Equal(0, Dicts.SelectedIndex);
+            Assert.Equal("active pharmaceutical ingredient", Index.Items[0]);
+        }
+
+        [Fact]
+        public void PreviousAndNextEntryButtonsWalkTheIndex()
+        {
+            Select("active pharmaceutical ingredient");
+            Click(Index);
+            Button previous = Field<Button>(_form, "cmdBackToPreEntry");
+            Assert.False(previous.Enabled);
+            Click(Field<Button>(_form, "cmdGoToNextEntry"));
+            Assert.Equal("batch", Shown);
+            Assert.True(previous.Enabled);
+            Click(previous);
+            Assert.Equal("active pharmaceutical ingredient", Shown);
+        }
+
+        [Fact]
+        public void SpeechButtonSpeaksTheShownTerm()
+        {
+            // espeak-ng is found on PATH; this one writes down what it is given to speak
+            string dir = Path.Combine(Path.GetTempPath(), "snakedict-speech");
+            Directory.CreateDirectory(dir);
+            string said = Path.Combine(dir, "said.txt");
+            File.Delete(said);
+            File.WriteAllText(Path.Combine(dir, "espeak-ng"), "#!/bin/sh\ncat > '" + said + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "espeak-ng")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                Select("placebo");
+                Click(Index);
+                Click(Field<Button>(_form, "cmdSpeech"));
+                for (int i = 0; i < 50 && !(File.Exists(said) && File.ReadAllText(said) == "placebo"); i++)
+                    Thread.Sleep(100);
+                Assert.Equal("placebo", File.ReadAllText(said));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
+        public void IndexIsHiddenAndShownByTheMenuAndThePin()
+        {
+            ToolStripMenuItem menu = Field<ToolStripMenuItem>(_form, "mitemShowIndex");
+            Click(menu);
+            Assert.False(Index.Visible);
+            Assert.Equal("Hiện chỉ mục", menu.Text);
+            Click(Field<MyVisualBox>(_form, "cmdKeepVisual"));
+            Assert.True(Index.Visible);
+            Assert.Equal("Ẩn chỉ mục", menu.Text);
+        }
+
+        [Fact]
+        public void RoundMainMenuButtonOpensItsMenu()
+        {
+            Click(Field<MyButtonImage>(_form, "cmdOpenMainMenu"));
+            ContextMenuStrip menu = Field<ContextMenuStrip>(_form, "cmenuMainMenu");
+            Assert.True(menu.Visible);
+            Assert.Equal(new[] { "Cập nhật từ điển", "Xóa thuật ngữ" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
+            menu.Close();
+        }
+
+        [Fact]
+        public void RemovedTermLeavesBothDictionariesAndIsBackedUpOnlyWhenConfirmed()
+        {
+            Select("placebo");
+            AnswerNextDialog("cmdCancel");
+            Click(Field<ToolStripMenuItem>(_form, "mitemRemove"));
+            Assert.Contains("placebo", Index.Items.Cast<string>());
+
+            Select("placebo");
+            AnswerNextDialog("cmdOK");
+            Click(Field<ToolStripMenuItem>(_form, "mitemRemove"));
+            Assert.DoesNotContain("placebo", Index.Items.Cast<string>());
+            Assert.Equal("", Html("placebo"));
+            VnDictController vn = new VnDictController();
+            vn.ReadFiles();
+            Assert.Null(vn.Search("giả dược"));
+            Assert.DoesNotContain("giả dược", vn.ReadPrimaryIndex());
+            ArrayList backups = BackupTermController.ReadBackupEntries();
+            Assert.Contains("placebo", ((PrimaryEntryEntity[])backups[0]).Select(entry => entry.Key));
+        }
+
+        [Fact]
+        public void HelpMenuOpensTheHelpWindow()
+        {
+            Click(Field<ToolStripMenuItem>(_form, "mitemHelp"));
+            Assert.Single(Application.OpenForms.OfType<HelpBoundary>());
+        }
+
+        [Fact]
+        public void DefragmentRewritesTheDictionaryCompactlyAndLookupsStillWork()
+        {
+            Select("placebo");
+            AnswerNextDialog("cmdOK");
+            Click(Field<ToolStripMenuItem>(_form, "mitemRemove"));
+            long before = new FileInfo(Setting.DictFileName).Length;
+
+            Click(Field<Button>(_form, "button1"));
+            Assert.True(new FileInfo(Setting.DictFileName).Length < before);
+            Assert.Contains("viên nén", Html("tablet"));
+            Dicts.SelectedIndex = 1;
+            Assert.Contains("tablet", Html("viên nén"));
+            Assert.DoesNotContain("giả dược", Index.Items.Cast<string>());
+        }
+    }
+}
