@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PharmacyTermDictionary;
@@ -53,46 +54,72 @@ namespace PharmacyTermDictionary.Tests
                 Call(box, "OnKeyPress", e);
                 if (!e.Handled && key != '\r')
                 {
-                    int caret = Caret(box);
-                    box.Text = box.Text.Insert(caret, key.ToString());
-                    SetCaret(box, caret + 1);
+                    // The control types the key at the caret
+                    ComboBox combo = box as ComboBox;
+                    if (combo != null) combo.SelectedText = key.ToString();
+                    else ((TextBoxBase)box).SelectedText = key.ToString();
                 }
                 Application.DoEvents();
             }
         }
 
-        static int Caret(Control box)
-        {
-            ComboBox combo = box as ComboBox;
-            return combo != null ? combo.SelectionStart : ((TextBoxBase)box).SelectionStart;
-        }
+        static Exception _failure;
 
-        static void SetCaret(Control box, int caret)
-        {
-            ComboBox combo = box as ComboBox;
-            if (combo != null) combo.SelectionStart = caret;
-            else ((TextBoxBase)box).SelectionStart = caret;
-        }
-
-        /// <summary>Answers the next MessageBoxDlg with the button named, while it is shown modally.</summary>
-        public static void AnswerNextDialog(string buttonName)
+        /// <summary>
+        /// Once ready() gives a form, does in it what a user would do, from the message loop.
+        /// A failed assertion there hides the form and leaves every later dialog; ThrowIfFailed rethrows it.
+        /// </summary>
+        public static void When(Func<Form> ready, Action<Form> act)
         {
             Timer timer = new Timer();
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms)
+                Form form = ready();
+                if (form == null)
+                    return;
+                timer.Dispose();
+                try
                 {
-                    if (form is MessageBoxDlg && form.Visible)
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        ((Button)form.Controls[buttonName]).PerformClick();
-                        return;
-                    }
+                    act(form);
+                }
+                catch (Exception failure)
+                {
+                    _failure = _failure ?? failure;
+                    LeaveDialogs();
+                    form.Hide();
                 }
             };
             timer.Start();
+        }
+
+        static void LeaveDialogs()
+        {
+            WhenShown<MessageBoxDlg>(dialog =>
+            {
+                ((Button)(dialog.Controls["cmdNo"] ?? dialog.Controls["cmdOK"])).PerformClick();
+                if (_failure != null)
+                    LeaveDialogs();
+            });
+        }
+
+        public static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            When(() => Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible), form => act((T)form));
+        }
+
+        public static void ThrowIfFailed()
+        {
+            Exception failure = _failure;
+            _failure = null;
+            if (failure != null)
+                throw new Exception("Failed in a shown form", failure);
+        }
+
+        /// <summary>Answers the next MessageBoxDlg with the button named.</summary>
+        public static void AnswerNextDialog(string buttonName)
+        {
+            WhenShown<MessageBoxDlg>(dialog => ((Button)dialog.Controls[buttonName]).PerformClick());
         }
     }
 }
