@@ -65,11 +65,6 @@ namespace PharmacyTermDictionary.Tests
             return (ContentItemUC)Blocks(editor)[index];
         }
 
-        static RichTextBox TextOf(ContentItemUC block)
-        {
-            return (RichTextBox)typeof(ContentItemUC).GetField("tboxContent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(block);
-        }
-
         static void NewTerm(AddNewTermBoundary editor, string term)
         {
             TermBox(editor).Text = term;
@@ -318,7 +313,7 @@ namespace PharmacyTermDictionary.Tests
                 Assert.Equal("thuốc giảm đau dd", term.Text);
 
                 Click(Field<ToolStripButton>(editor, "mitemVietKeyMode"));
-                RichTextBox translation = TextOf(Block(editor, 3));
+                RichTextBox translation = Field<RichTextBox>(Block(editor, 3), "tboxContent");
                 Type(translation, "Vieejt Nam");
                 Assert.Equal("Việt Nam", translation.Text);
                 ExitWithoutSaving(editor);
@@ -333,7 +328,7 @@ namespace PharmacyTermDictionary.Tests
                 Edit("tablet", editor =>
                 {
                     NewTerm(editor, "asprin");
-                    RichTextBox definition = TextOf(Block(editor, 1));
+                    RichTextBox definition = Field<RichTextBox>(Block(editor, 1), "tboxContent");
                     definition.Text = "A salicylatte drug";
                     // On at first; off turns the checking menu items off, and on again
                     ToolStripMenuItem turnOn = Field<ToolStripMenuItem>(editor, "mitemTurnOnSpellChecker");
