@@ -10,34 +10,12 @@ using static PharmacyTermDictionary.Tests.TestHelpers;
 namespace PharmacyTermDictionary.Tests
 {
     /// <summary>The editor's jobs, with the editor opened from the main window as a user opens it.</summary>
-    public class EditorTests : IDisposable
+    public class EditorTests : MainWindowTestBase
     {
-        readonly DictMainBoundary _main;
-
-        public EditorTests()
-        {
-            FreshDictionary();
-            _main = new DictMainBoundary();
-            _main.Show();
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                form.Dispose();
-        }
-
-        ListBox Index { get { return Field<ListBox>(_main, "lboxIndex"); } }
-
-        string Html(string key)
-        {
-            return (string)Call(_main, "SearchAndDisplayHtml", key);
-        }
 
         void UseVietnameseEnglish()
         {
-            Field<ComboBox>(_main, "cboxLoaiTuDien").SelectedIndex = 1;
+            Field<ComboBox>(Main, "cboxLoaiTuDien").SelectedIndex = 1;
             Application.DoEvents();
         }
 
@@ -46,7 +24,7 @@ namespace PharmacyTermDictionary.Tests
         {
             Index.SelectedIndex = Index.Items.IndexOf(selected);
             WhenShown(act);
-            Click(Field<ToolStripMenuItem>(_main, "mitemUpdateDict"));
+            Click(Field<ToolStripMenuItem>(Main, "mitemUpdateDict"));
             ThrowIfFailed();
         }
 
@@ -92,12 +70,17 @@ namespace PharmacyTermDictionary.Tests
             Click(Field<ToolStripMenuItem>(editor, "mstripExitWithoutSave"));
         }
 
+        static void TypeAspirin(AddNewTermBoundary editor)
+        {
+            NewTerm(editor, "aspirin");
+            Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau, hạ sốt.", "WHO Model Formulary");
+        }
+
         void AddAspirin()
         {
             Edit("tablet", editor =>
             {
-                NewTerm(editor, "aspirin");
-                Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau, hạ sốt.", "WHO Model Formulary");
+                TypeAspirin(editor);
                 SaveAndExit(editor);
             });
         }
@@ -106,7 +89,7 @@ namespace PharmacyTermDictionary.Tests
         public void AddedTermIsFoundInItsDictionaryAndByItsMeaningInTheOther()
         {
             AddAspirin();
-            Assert.Equal("aspirin", Field<TextBox>(_main, "tboxResultTerm").Text);
+            Assert.Equal("aspirin", Field<TextBox>(Main, "tboxResultTerm").Text);
             Assert.Contains("aspirin", Index.Items.Cast<string>());
             string html = Html("aspirin");
             foreach (string part in new[] { "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau, hạ sốt.", "WHO Model Formulary" })
@@ -123,7 +106,7 @@ namespace PharmacyTermDictionary.Tests
                 SaveAndExit(editor);
             });
             Assert.Contains("antibiotic", Html("thuốc kháng sinh"));
-            Field<ComboBox>(_main, "cboxLoaiTuDien").SelectedIndex = 0;
+            Field<ComboBox>(Main, "cboxLoaiTuDien").SelectedIndex = 0;
             Assert.Contains("thuốc kháng sinh", Html("antibiotic"));
         }
 
@@ -156,8 +139,7 @@ namespace PharmacyTermDictionary.Tests
         {
             Edit("tablet", editor =>
             {
-                NewTerm(editor, "aspirin");
-                Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau.", "WHO Model Formulary");
+                TypeAspirin(editor);
                 Click(Field<ToolStripButton>(editor, "mitemAdd"));
                 Assert.Equal(10, Blocks(editor).Count);
                 Fill(editor, 5, "axit acetylsalicylic", "Its chemical name.", "Tên hóa học.", "Dược thư quốc gia");
@@ -220,8 +202,7 @@ namespace PharmacyTermDictionary.Tests
                 bitmap.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
             Edit("tablet", editor =>
             {
-                NewTerm(editor, "aspirin");
-                Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau.", "WHO Model Formulary");
+                TypeAspirin(editor);
                 ((UploadImage)Block(editor, 2)).Path = picture;
                 SaveAndExit(editor);
             });
@@ -240,8 +221,7 @@ namespace PharmacyTermDictionary.Tests
         {
             Edit("tablet", editor =>
             {
-                NewTerm(editor, "aspirin");
-                Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau.", "WHO Model Formulary");
+                TypeAspirin(editor);
                 AnswerNextDialog("cmdCancel");
                 editor.Close();
                 Assert.True(editor.Visible);
@@ -252,16 +232,14 @@ namespace PharmacyTermDictionary.Tests
 
             Edit("tablet", editor =>
             {
-                NewTerm(editor, "aspirin");
-                Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau.", "WHO Model Formulary");
+                TypeAspirin(editor);
                 ExitWithoutSaving(editor);
             });
             Assert.Equal("", Html("aspirin"));
 
             Edit("tablet", editor =>
             {
-                NewTerm(editor, "aspirin");
-                Fill(editor, 0, "thuốc giảm đau", "A salicylate drug.", "Thuốc giảm đau.", "WHO Model Formulary");
+                TypeAspirin(editor);
                 AnswerNextDialog("cmdYes");
                 editor.Close();
             });

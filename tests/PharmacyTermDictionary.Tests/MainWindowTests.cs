@@ -12,34 +12,11 @@ using static PharmacyTermDictionary.Tests.TestHelpers;
 namespace PharmacyTermDictionary.Tests
 {
     /// <summary>The main window's jobs, on the dictionary a first start builds from the shipped glossary.</summary>
-    public class MainWindowTests : IDisposable
+    public class MainWindowTests : MainWindowTestBase
     {
-        readonly DictMainBoundary _form;
-
-        public MainWindowTests()
-        {
-            FreshDictionary();
-            _form = new DictMainBoundary();
-            _form.Show();
-            Application.DoEvents();
-        }
-
-        public void Dispose()
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                form.Dispose();
-        }
-
-        ListBox Index { get { return Field<ListBox>(_form, "lboxIndex"); } }
-        TextBox Term { get { return Field<TextBox>(_form, "tboxTerm"); } }
-        string Shown { get { return Field<TextBox>(_form, "tboxResultTerm").Text; } }
-        ComboBox Dicts { get { return Field<ComboBox>(_form, "cboxLoaiTuDien"); } }
-
-        // The HTML the window puts into its result pane for a word
-        string Html(string key)
-        {
-            return (string)Call(_form, "SearchAndDisplayHtml", key);
-        }
+        TextBox Term { get { return Field<TextBox>(Main, "tboxTerm"); } }
+        string Shown { get { return Field<TextBox>(Main, "tboxResultTerm").Text; } }
+        ComboBox Dicts { get { return Field<ComboBox>(Main, "cboxLoaiTuDien"); } }
 
         void Select(string word)
         {
@@ -70,7 +47,7 @@ namespace PharmacyTermDictionary.Tests
             Assert.Contains("WHO Expert Committee", html);
 
             Select("placebo");
-            Click(Field<MyButtonImage>(_form, "cmdSearch"));
+            Click(Field<MyButtonImage>(Main, "cmdSearch"));
             Assert.Equal("placebo", Shown);
 
             Select("tablet");
@@ -91,8 +68,8 @@ namespace PharmacyTermDictionary.Tests
         {
             Dicts.SelectedIndex = 1;
             Application.DoEvents();
-            Assert.True(Field<ToolStripMenuItem>(_form, "mitemVnDict").Checked);
-            Assert.False(Field<Button>(_form, "cmdSpeech").Visible);
+            Assert.True(Field<ToolStripMenuItem>(Main, "mitemVnDict").Checked);
+            Assert.False(Field<Button>(Main, "cmdSpeech").Visible);
             Assert.Single(Index.Items.Cast<string>(), word => word == "hạn dùng");
 
             Type(Term, "han5 du2ng\r");
@@ -101,7 +78,7 @@ namespace PharmacyTermDictionary.Tests
             Assert.Contains("expiry date", html);
             Assert.Contains("expiration date", html);
 
-            Click(Field<ToolStripMenuItem>(_form, "mitemEnDict"));
+            Click(Field<ToolStripMenuItem>(Main, "mitemEnDict"));
             Assert.Equal(0, Dicts.SelectedIndex);
             Assert.Equal("active pharmaceutical ingredient", Index.Items[0]);
         }
@@ -111,9 +88,9 @@ namespace PharmacyTermDictionary.Tests
         {
             Select("active pharmaceutical ingredient");
             Click(Index);
-            Button previous = Field<Button>(_form, "cmdBackToPreEntry");
+            Button previous = Field<Button>(Main, "cmdBackToPreEntry");
             Assert.False(previous.Enabled);
-            Click(Field<Button>(_form, "cmdGoToNextEntry"));
+            Click(Field<Button>(Main, "cmdGoToNextEntry"));
             Assert.Equal("batch", Shown);
             Assert.True(previous.Enabled);
             Click(previous);
@@ -136,7 +113,7 @@ namespace PharmacyTermDictionary.Tests
             {
                 Select("placebo");
                 Click(Index);
-                Click(Field<Button>(_form, "cmdSpeech"));
+                Click(Field<Button>(Main, "cmdSpeech"));
                 for (int i = 0; i < 50 && !(File.Exists(said) && File.ReadAllText(said) == "placebo"); i++)
                     Thread.Sleep(100);
                 Assert.Equal("placebo", File.ReadAllText(said));
@@ -150,11 +127,11 @@ namespace PharmacyTermDictionary.Tests
         [Fact]
         public void IndexIsHiddenAndShownByTheMenuAndThePin()
         {
-            ToolStripMenuItem menu = Field<ToolStripMenuItem>(_form, "mitemShowIndex");
+            ToolStripMenuItem menu = Field<ToolStripMenuItem>(Main, "mitemShowIndex");
             Click(menu);
             Assert.False(Index.Visible);
             Assert.Equal("Hiện chỉ mục", menu.Text);
-            Click(Field<MyVisualBox>(_form, "cmdKeepVisual"));
+            Click(Field<MyVisualBox>(Main, "cmdKeepVisual"));
             Assert.True(Index.Visible);
             Assert.Equal("Ẩn chỉ mục", menu.Text);
         }
@@ -162,8 +139,8 @@ namespace PharmacyTermDictionary.Tests
         [Fact]
         public void RoundMainMenuButtonOpensItsMenu()
         {
-            Click(Field<MyButtonImage>(_form, "cmdOpenMainMenu"));
-            ContextMenuStrip menu = Field<ContextMenuStrip>(_form, "cmenuMainMenu");
+            Click(Field<MyButtonImage>(Main, "cmdOpenMainMenu"));
+            ContextMenuStrip menu = Field<ContextMenuStrip>(Main, "cmenuMainMenu");
             Assert.True(menu.Visible);
             Assert.Equal(new[] { "Cập nhật từ điển", "Xóa thuật ngữ" }, menu.Items.Cast<ToolStripItem>().Select(item => item.Text));
             menu.Close();
@@ -174,12 +151,12 @@ namespace PharmacyTermDictionary.Tests
         {
             Select("placebo");
             AnswerNextDialog("cmdCancel");
-            Click(Field<ToolStripMenuItem>(_form, "mitemRemove"));
+            Click(Field<ToolStripMenuItem>(Main, "mitemRemove"));
             Assert.Contains("placebo", Index.Items.Cast<string>());
 
             Select("placebo");
             AnswerNextDialog("cmdOK");
-            Click(Field<ToolStripMenuItem>(_form, "mitemRemove"));
+            Click(Field<ToolStripMenuItem>(Main, "mitemRemove"));
             Assert.DoesNotContain("placebo", Index.Items.Cast<string>());
             Assert.Equal("", Html("placebo"));
             VnDictController vn = new VnDictController();
@@ -193,7 +170,7 @@ namespace PharmacyTermDictionary.Tests
         [Fact]
         public void HelpMenuOpensTheHelpWindow()
         {
-            Click(Field<ToolStripMenuItem>(_form, "mitemHelp"));
+            Click(Field<ToolStripMenuItem>(Main, "mitemHelp"));
             Assert.Single(Application.OpenForms.OfType<HelpBoundary>());
         }
 
@@ -202,10 +179,10 @@ namespace PharmacyTermDictionary.Tests
         {
             Select("placebo");
             AnswerNextDialog("cmdOK");
-            Click(Field<ToolStripMenuItem>(_form, "mitemRemove"));
+            Click(Field<ToolStripMenuItem>(Main, "mitemRemove"));
             long before = new FileInfo(Setting.DictFileName).Length;
 
-            Click(Field<Button>(_form, "button1"));
+            Click(Field<Button>(Main, "button1"));
             Assert.True(new FileInfo(Setting.DictFileName).Length < before);
             Assert.Contains("viên nén", Html("tablet"));
             Dicts.SelectedIndex = 1;

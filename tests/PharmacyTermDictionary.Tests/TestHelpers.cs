@@ -122,4 +122,32 @@ namespace PharmacyTermDictionary.Tests
             WhenShown<MessageBoxDlg>(dialog => ((Button)dialog.Controls[buttonName]).PerformClick());
         }
     }
+
+    /// <summary>A main window opened on a freshly built dictionary, as a first start opens it.</summary>
+    public abstract class MainWindowTestBase : IDisposable
+    {
+        protected readonly DictMainBoundary Main;
+
+        protected MainWindowTestBase()
+        {
+            TestHelpers.FreshDictionary();
+            Main = new DictMainBoundary();
+            Main.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                form.Dispose();
+        }
+
+        protected ListBox Index { get { return TestHelpers.Field<ListBox>(Main, "lboxIndex"); } }
+
+        // The HTML the window puts into its result pane for a word
+        protected string Html(string key)
+        {
+            return (string)TestHelpers.Call(Main, "SearchAndDisplayHtml", key);
+        }
+    }
 }
