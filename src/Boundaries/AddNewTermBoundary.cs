@@ -1395,7 +1395,7 @@ namespace PharmacyTermDictionary.Boundaries
 						int j=_iEndPos;
 						int iFrom;
 						
-						if ((newValue.Length<_strPreKey.Length))
+						if (newValue.Length<=_strPreKey.Length || !newValue.StartsWith(_strPreKey, StringComparison.Ordinal))
 							iFrom=0;
 						else
 							iFrom=_iStartPos;

@@ -266,10 +266,13 @@ namespace PharmacyTermDictionary.Tests
                 ListBox suggestions = Field<ListBox>(editor, "_lboxIndex");
                 Assert.True(suggestions.Visible);
                 Assert.Equal("stability", suggestions.SelectedItem);
-                Type(TermBox(editor), "\r");
+                Click(Field<ToolStripButton>(editor, "mitemVietKeyMode"));
+                Click(Field<ToolStripButton>(editor, "mitemTelex"));
+                TermBox(editor).Text = "";
+                Type(TermBox(editor), "expiry\r");
                 Assert.False(suggestions.Visible);
-                Assert.Equal("stability", TermBox(editor).Text);
-                Assert.Equal("độ ổn định", Block(editor, 0).GetText());
+                Assert.Equal("expiry date", TermBox(editor).Text);
+                Assert.Equal("hạn dùng", Block(editor, 0).GetText());
                 ExitWithoutSaving(editor);
             });
         }

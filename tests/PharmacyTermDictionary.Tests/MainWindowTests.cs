@@ -45,6 +45,9 @@ namespace PharmacyTermDictionary.Tests
             Assert.Contains("rate and extent", html);
             Assert.Contains("Tốc độ và mức độ", html);
             Assert.Contains("WHO Expert Committee", html);
+            Term.Text = "";
+            Type(Term, "expiry\r");
+            Assert.Equal("expiry date", Shown);
 
             Select("placebo");
             Click(Field<MyButtonImage>(Main, "cmdSearch"));

@@ -296,7 +296,7 @@ namespace PharmacyTermDictionary
                     if (_iStartPos < 0) _iStartPos = 0;
                     int iStar = _iStartPos;
                     int iEnd = _iEndPos;
-                    int istartPos = (key.Length > _strPreKey.Length) ? _iStartPos : 0;
+                    int istartPos = (key.Length > _strPreKey.Length && key.StartsWith(_strPreKey, StringComparison.Ordinal)) ? _iStartPos : 0;
                     // Binary Search
                     if (key == string.Empty)
                     {
