@@ -1341,11 +1341,6 @@ namespace PharmacyTermDictionary.Boundaries
 					_bAllowShowIndex=false;
 					_lboxIndex.Visible =false;
 					break;
-				case '&':
-				case '(':
-					if (_lboxIndex.Visible)
-						_lboxIndex.Focus();
-					break;
 				default:
 					_VietKeyHandler.OnKeyPress(sender,e);
 					break;
@@ -1462,7 +1457,10 @@ namespace PharmacyTermDictionary.Boundaries
 					if (this._lboxIndex.Visible )
 						if (_lboxIndex.SelectedIndex !=-1)
 							if (e.KeyCode ==Keys.Down)
-								_lboxIndex.SelectedIndex +=1;
+							{
+								if (_lboxIndex.SelectedIndex<_lboxIndex.Items.Count-1)
+									_lboxIndex.SelectedIndex +=1;
+							}
 							else
 								if (_lboxIndex.SelectedIndex>0)
 								_lboxIndex.SelectedIndex -=1;

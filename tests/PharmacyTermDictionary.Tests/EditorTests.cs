@@ -266,6 +266,13 @@ namespace PharmacyTermDictionary.Tests
                 ListBox suggestions = Field<ListBox>(editor, "_lboxIndex");
                 Assert.True(suggestions.Visible);
                 Assert.Equal("stability", suggestions.SelectedItem);
+                Type(TermBox(editor), "(");
+                Assert.True(suggestions.Visible);
+                Assert.Equal("st(", TermBox(editor).Text);
+                TermBox(editor).Text = "v";
+                Assert.Equal("validation", suggestions.SelectedItem);
+                Call(TermBox(editor), "OnKeyDown", new KeyEventArgs(Keys.Down));
+                Assert.Equal("validation", suggestions.SelectedItem);
                 Click(Field<ToolStripButton>(editor, "mitemVietKeyMode"));
                 Click(Field<ToolStripButton>(editor, "mitemTelex"));
                 TermBox(editor).Text = "";
