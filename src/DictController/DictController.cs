@@ -361,6 +361,8 @@ namespace PharmacyTermDictionary.Controllers
                     while(iCompare == 0 && iPos <= iRight)
                     {
                         iPos++;
+                        if (iPos == alSortedIndex.Count)
+                            break;
                         entry = (PrimaryEntryEntity)alSortedIndex[iPos];
                         iCompare = cmpInfo.Compare(entry.Key, key, cmpOptions);
                     }
@@ -761,6 +763,7 @@ namespace PharmacyTermDictionary.Controllers
                                 br.BaseStream.Position = (long)entry.FilePosition;
                                 tempEntry.ReadFile(br);
                                 tempEntry.FilePosition = newPos;
+                                bw.BaseStream.Position = (long)entry.FilePosition;
                                 tempEntry.WriteFile(bw);
                             }
                             fs.Close();
@@ -807,7 +810,7 @@ namespace PharmacyTermDictionary.Controllers
 
         protected void Remove(ref ArrayList primaryIndex, PrimaryEntryEntity removeElement)
         { 
-            int i = FindPosToInsert(primaryIndex, removeElement.Key);
+            int i = Math.Min(FindPosToInsert(primaryIndex, removeElement.Key), primaryIndex.Count - 1);
             bool flag = false;
             // Xóa các elements trên đó
             if (i != -1)

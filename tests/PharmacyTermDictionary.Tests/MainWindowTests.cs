@@ -168,6 +168,13 @@ namespace PharmacyTermDictionary.Tests
             Assert.DoesNotContain("giả dược", vn.ReadPrimaryIndex());
             ArrayList backups = BackupTermController.ReadBackupEntries();
             Assert.Contains("placebo", ((PrimaryEntryEntity[])backups[0]).Select(entry => entry.Key));
+
+            // A Vietnamese term with two entries takes only its own word out of the index
+            Dicts.SelectedIndex = 1;
+            Select("hạn dùng");
+            AnswerNextDialog("cmdOK");
+            Click(Field<ToolStripMenuItem>(Main, "mitemRemove"));
+            Assert.Equal(new[] { "độ ổn định", "kiểm tra chất lượng" }, vn.ReadPrimaryIndex().Skip(3).Take(2));
         }
 
         [Fact]

@@ -36,6 +36,8 @@ namespace PharmacyTermDictionary
                     index = int.Parse(strarr[0]);
                     reference = strarr[1];
                 }
+                else
+                    result = false;
             }
             catch
             {

@@ -296,7 +296,7 @@ namespace PharmacyTermDictionary.Controllers
 				catch
 				{
 					
-					NewPrimaryEntries = null;
+					NewPrimaryInfoEntries = null;
 				}
 			}
 			return NewPrimaryInfoEntries;

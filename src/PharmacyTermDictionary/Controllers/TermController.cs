@@ -419,10 +419,12 @@ namespace PharmacyTermDictionary.Controllers
 
                     int j = i - 1;
                     be = ((PrimaryEntryEntity)_alPrimaryIndex[j]).Key.ToLower();
-                    while (j >= 0 && be.CompareTo(pees) < 0)
+                    while (j >= 0 && be.CompareTo(pees) > 0)
                     {
                         _alPrimaryIndex[j + 1] = _alPrimaryIndex[j];
                         j--;
+                        if (j >= 0)
+                            be = ((PrimaryEntryEntity)_alPrimaryIndex[j]).Key.ToLower();
                     }
                     _alPrimaryIndex[j + 1] = temp;
                 }
@@ -472,7 +474,7 @@ namespace PharmacyTermDictionary.Controllers
                     {
                         pees = ((PrimaryEntryEntity)_alPrimaryIndex[j]).Key.ToLower();
                         be = ((PrimaryEntryEntity)_alPrimaryIndex[j - 1]).Key.ToLower();
-                        if (pees.CompareTo(be) > 0)
+                        if (pees.CompareTo(be) < 0)
                         {
                             Permute(ref _alPrimaryIndex, j - 1, j);
                             last = j;
@@ -486,7 +488,7 @@ namespace PharmacyTermDictionary.Controllers
                         be = ((PrimaryEntryEntity)_alPrimaryIndex[j + 1]).Key.ToLower();
                         if (be.CompareTo(pees) < 0)
                         {
-                            Permute(ref _alPrimaryIndex, j - 1, j);
+                            Permute(ref _alPrimaryIndex, j, j + 1);
                             last = j;
                         }
                     }
@@ -505,15 +507,15 @@ namespace PharmacyTermDictionary.Controllers
             {
                 int middle;
                 int begin = 0;
-                int end = _alPrimaryIndex.Count - 50;
+                int end = _alPrimaryIndex.Count - 1;
                 key = key.ToLower();
                 int result = -1;
                 do
                 {
                     middle = (begin + end) / 2;
                     PrimaryEntryEntity pee = (PrimaryEntryEntity)_alPrimaryIndex[middle];
-                    pee.Key = pee.Key.ToLower();
-                    int iCmp = pee.Key.CompareTo(key);
+                    string peeKey = pee.Key.ToLower();
+                    int iCmp = peeKey.CompareTo(key);
                     if (iCmp == 0)
                     {
                         result = middle;
@@ -618,8 +620,9 @@ namespace PharmacyTermDictionary.Controllers
                         while (cic.Type == TermElement.Ref && count < collection.Count)
                         {
                             al.Add(cic);
-                            cic = (ContentItemUC)collection[count];
                             count++;
+                            if (count < collection.Count)
+                                cic = (ContentItemUC)collection[count];
                         }
                         end = count;
                         return al;

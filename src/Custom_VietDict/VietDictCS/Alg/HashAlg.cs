@@ -36,7 +36,7 @@ namespace PharmacyTermDictionary
 
             for (int i = 0; i < ab.Length; i++)
             {
-                lenStr += String.Format("{0:X}", ab[i]);
+                lenStr += String.Format("{0:X2}", ab[i]);
             }
 
             return lenStr;

@@ -77,12 +77,12 @@ namespace PharmacyTermDictionary
             {
                 int _iStartPos = startPos;
                 int _iEndPos = endPos;
-                int _iMidPos;
-                int _iComp;
+                int _iMidPos = startPos;
+                int _iComp = 0;
                 int keyLength = key.Length - 1;
 
                 // chay tim nhi phan
-                do
+                while (_iStartPos <= _iEndPos)
                 {
                     // tinh moc moi trong mang tim kiem
                     _iMidPos = (_iStartPos + _iEndPos) / 2;
@@ -108,7 +108,6 @@ namespace PharmacyTermDictionary
 
 
                 }
-                while (_iStartPos <= _iEndPos);
 
                 if (bSearch)
                 {
@@ -179,12 +178,12 @@ namespace PharmacyTermDictionary
             {
                 int _iStartPos = startPos;
                 int _iEndPos = endPos;
-                int _iMidPos;
-                int _iComp;
+                int _iMidPos = startPos;
+                int _iComp = 0;
                 int keyLength = key.Length - 1;
 
                 // chay tim nhi phan
-                do
+                while (_iStartPos <= _iEndPos)
                 {
                     // tinh moc moi trong mang tim kiem
                     _iMidPos = (_iStartPos + _iEndPos) / 2;
@@ -207,7 +206,6 @@ namespace PharmacyTermDictionary
 
 
                 }
-                while (_iStartPos <= _iEndPos);
 
                 //nếu vị trí tìm thấy lớn hơn, thì lùi một số 
                 //so sánh đúng ví trị để locate key
@@ -242,12 +240,12 @@ namespace PharmacyTermDictionary
             {
                 int _iStartPos = startPos;
                 int _iEndPos = endPos;
-                int _iMidPos;
-                int _iComp;
+                int _iMidPos = startPos;
+                int _iComp = 0;
                 int keyLength = key.Length - 1;
 
                 // chay tim nhi phan
-                do
+                while (_iStartPos <= _iEndPos)
                 {
                     // tinh moc moi trong mang tim kiem
                     _iMidPos = (_iStartPos + _iEndPos) / 2;
@@ -270,7 +268,6 @@ namespace PharmacyTermDictionary
 
 
                 }
-                while (_iStartPos <= _iEndPos);
 
                 //nếu vị trí tìm thấy lớn hơn, thì lùi một số 
                 //để so sánh đúng ví trị để locate key
@@ -297,18 +294,17 @@ namespace PharmacyTermDictionary
             int _iFind = BinarySearch(key, sortedStr, startPos, endPos, co);
             int _iComp = -1;
 
-            if ((_iFind != -1) && (_iFind < sortedStr.Count - 1))
+            if ((_iFind != -1) && (_iFind < sortedStr.Count))
             {
-                _iFind++;
                 string str;
                 do
                 {
                     str = (string)sortedStr[_iFind];
                     _iComp = CompareIgnoreCase(str, key);
 
-                    _iFind++;
+                    if (_iComp == 0) _iFind++;
                 }
-                while (_iComp == 0);
+                while (_iComp == 0 && _iFind < sortedStr.Count);
             }
 
 
@@ -334,8 +330,8 @@ namespace PharmacyTermDictionary
                 _iComp = Compare(sortedStr[_iFind], key, co);
                 while (_iComp == 0)
                 {
-                    _iComp = Compare(sortedStr[_iFind], key, co);
                     _iFind++;
+                    _iComp = (_iFind < sortedStr.Length) ? Compare(sortedStr[_iFind], key, co) : 1;
                 }
             }
 
@@ -363,7 +359,7 @@ namespace PharmacyTermDictionary
                 if (_iFind < sortedStr.Length)
                     _iFind = (CompareIgnoreCase(sortedStr[_iFind], key) == 0) ? -1 : _iFind;
                 else
-                    _iFind = (CompareIgnoreCase(sortedStr[_iFind - 1], key) == 0) ? -1 : _iFind;
+                    _iFind = (_iFind > 0 && CompareIgnoreCase(sortedStr[_iFind - 1], key) == 0) ? -1 : _iFind;
 
 
             }
@@ -406,6 +402,8 @@ namespace PharmacyTermDictionary
             int startPos = 0;
             int endPos = sortedAStr.Length - 1;
             int pos = BinarySearch(key, sortedAStr, startPos, endPos, co);
+            if (pos != -1 && (pos == sortedAStr.Length || Compare(sortedAStr[pos], key, co) != 0))
+                pos = -1;
             if (pos != -1)
             {
                 ArrayList al = new ArrayList();

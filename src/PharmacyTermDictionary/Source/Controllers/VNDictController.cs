@@ -210,8 +210,8 @@ namespace PharmacyTermDictionary.Controllers
                     PrimaryEntryEntity originalpee;
                     while (primayIndecies.Count > 0)
                     {
-                        originalpee = (PrimaryEntryEntity)primayIndecies[1];
-                        if (String.Compare(originalpee.Key, ((PrimaryEntryEntity)PrimaryEntries[0]).Key, true) == 0)
+                        originalpee = (PrimaryEntryEntity)primayIndecies[0];
+                        if (String.Compare(originalpee.Key, ((PrimaryEntryEntity)PrimaryEntries[1]).Key, true) == 0)
                             primayIndecies.RemoveAt(0);
                         else
                         {
@@ -222,10 +222,10 @@ namespace PharmacyTermDictionary.Controllers
                     for (int i = PrimaryEntries.Count - 1; i >= 1; i-=2)
                     {
                         originalpee = (PrimaryEntryEntity)PrimaryEntries[i];
-                        primayIndecies.Insert(0, originalpee);
+                        primayIndecies.Insert(Math.Max(FindPosToInsert(primayIndecies, originalpee.Key), 0), originalpee);
                     }
 
-                    WritePrimaryIndex_UpdateSparseIndex(ref primayIndecies, offset);
+                    WritePrimaryIndex_UpdateSparseIndex(ref primayIndecies, lowerSearchPos);
                 }
                 catch
                 {
@@ -298,7 +298,7 @@ namespace PharmacyTermDictionary.Controllers
                 }
                 catch
                 {
-                    primayIndecies = null;
+                    newKeyList = null;
                 }
 
             }
@@ -311,7 +311,7 @@ namespace PharmacyTermDictionary.Controllers
 
             string[] words = this.ReadPrimaryIndexToArray(0, Int32.MaxValue);
             MyConvertAndSearchAlgLibrary.InterchangeSortIndex(ref words);
-            bRet = this.WriteWord(words);
+            bRet = this.WriteWord(words) && bRet;
 
             return bRet;
         }
