@@ -24,6 +24,13 @@ namespace PharmacyTermDictionary.Tests
             return dict;
         }
 
+        static VnDictController ReadBackVietnamese()
+        {
+            VnDictController dict = new VnDictController();
+            dict.ReadFiles();
+            return dict;
+        }
+
         static TermEntity Term(string english, string vietnamese)
         {
             return new TermEntity(new[] { english, vietnamese }, new DefineEntity("definition"), "", new DefineEntity("định nghĩa"), new[] { "ref" });
@@ -41,8 +48,7 @@ namespace PharmacyTermDictionary.Tests
             Assert.Single(found);
             Assert.Equal("bioavailability", found[0].Key);
 
-            VnDictController vn = new VnDictController();
-            vn.ReadFiles();
+            VnDictController vn = ReadBackVietnamese();
             Assert.Equal(2, vn.Search("hạn dùng").Length);
         }
 
@@ -83,8 +89,7 @@ namespace PharmacyTermDictionary.Tests
             ArrayList removed;
             ArrayList added = ReadBack().Update(null, new ArrayList { Term("zinc stability", "độ ổn định") }, out removed);
             Assert.True(new VnDictController().UpdateIndex(added, removed));
-            VnDictController vn = new VnDictController();
-            vn.ReadFiles();
+            VnDictController vn = ReadBackVietnamese();
             Assert.Equal(2, vn.Search("độ ổn định").Length);
         }
 
@@ -114,8 +119,7 @@ namespace PharmacyTermDictionary.Tests
         [Fact]
         public void VietnameseEntriesAreInsertedInOrderAndReplaceTheirKey()
         {
-            VnDictController vn = new VnDictController();
-            vn.ReadFiles();
+            VnDictController vn = ReadBackVietnamese();
             Assert.True(vn.InsertPrimaryEntries(Entries("expiry date", "hạn dùng")));
             Assert.Single(vn.Search("hạn dùng"));
 
