@@ -42,7 +42,7 @@ namespace PharmacyTermDictionary
         public static BinaryReader OpenToRead(string Path)
         {
             BinaryReader BR = null;
-            FileStream fs = OpenFile(Path, 0);
+            FileStream fs = OpenFile(Path, (int)OpenStyle.Read);
             if (fs != null) BR = new BinaryReader(fs);
             return BR;
         }
@@ -92,19 +92,19 @@ namespace PharmacyTermDictionary
             {
                 switch (Options)
                 {
-                    case 0:
+                    case (int)OpenStyle.Read:
                         fStream = new FileStream(Path, FileMode.Open, FileAccess.Read);
                         break;
-                    case 1:
+                    case (int)OpenStyle.Write:
                         fStream = new FileStream(Path, FileMode.Create, FileAccess.Write);
                         break;
-                    case 2:
+                    case (int)OpenStyle.Read_Write:
                         fStream = new FileStream(Path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
                         break;
-                    case 3:
+                    case (int)OpenStyle.Append:
                         fStream = new FileStream(Path, FileMode.Append, FileAccess.Write);
                         break;
-                    case 4:
+                    case (int)OpenStyle.Truncated:
                         fStream = new FileStream(Path, FileMode.Truncate, FileAccess.Write);
                         break;
                 }

@@ -34,11 +34,11 @@ namespace PharmacyTermDictionary
             tc.WriteDict(Setting.DictFileName);
             tc.WriteIndex(enIndex, 0);
             // Bỏ số đếm ở cuối file: các bộ đọc của DictController chỉ đọc bản ghi
-            FileStream fs = FileOperation.OpenFile(enIndex, 2);
+            FileStream fs = FileOperation.OpenFile(enIndex, (int)FileOperation.OpenStyle.Read_Write);
             fs.SetLength(fs.Length - 4);
             fs.Close();
             // WritePrimaryIndex mở file chỉ mục tiếng Việt với FileMode.Truncate
-            FileOperation.OpenFile(Setting.IndexDir + "/" + Setting.VnIndex + "/" + Setting.VietnameseIndexFileName, 1).Close();
+            FileOperation.OpenFile(Setting.IndexDir + "/" + Setting.VnIndex + "/" + Setting.VietnameseIndexFileName, (int)OpenFileIndex.Create).Close();
             EnDictController en = new EnDictController();
             en.Build();
             en.WriteFiles();

@@ -210,8 +210,8 @@ namespace PharmacyTermDictionary
                 if (atempKeys.Length == 2)
                 {
                     _astrKeys = new String[2];
-                    _astrKeys[Setting.ENGLISH_INDEX] = atempKeys[0];
-                    _astrKeys[Setting.VIETNAMESE_INDEX] = atempKeys[1];
+                    _astrKeys[Setting.ENGLISH_INDEX] = atempKeys[Setting.ENGLISH_INDEX];
+                    _astrKeys[Setting.VIETNAMESE_INDEX] = atempKeys[Setting.VIETNAMESE_INDEX];
                     _aobjDefines = new DefineEntity[2];
                     _aobjDefines[Setting.ENGLISH_INDEX] = new DefineEntity(astr[1]);
                     _aobjDefines[Setting.VIETNAMESE_INDEX] = new DefineEntity(astr[2]);

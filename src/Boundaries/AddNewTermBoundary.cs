@@ -67,7 +67,7 @@ namespace PharmacyTermDictionary.Boundaries
 		private int _iDictType;
 		private string _strPreTerm;
 		private TermEntity[] _OldTermValue = null;
-		private int _iNumOfATermPart = 5;
+		private int _iNumOfATermPart = Setting.TermPart;
 		private bool _bChanged = false;
 		#endregion
 		public AddNewTermBoundary()
@@ -1109,9 +1109,9 @@ namespace PharmacyTermDictionary.Boundaries
 					TermEntity t=(TermEntity)_alSavedTermEntity[i];
 					string term;
 					if (_iDictType==0)
-						term=t.Keys[0];
+						term=t.Keys[Setting.ENGLISH_INDEX];
 					else
-						term=t.Keys[1];
+						term=t.Keys[Setting.VIETNAMESE_INDEX];
 					int result=String.Compare(term,key,true);
 					if (result==0)
 					{

@@ -121,8 +121,8 @@ namespace PharmacyTermDictionary.Controllers
                 DefineEntity de1, de2;
                 if (isEn2Vn == 0) //Theo chiều từ Anh -> Việt
                 {
-                    keys[0] = term;
-                    keys[1] = contentItem.GetText();
+                    keys[Setting.ENGLISH_INDEX] = term;
+                    keys[Setting.VIETNAMESE_INDEX] = contentItem.GetText();
                     contentItem = (ContentItemUC)Controls[index + 1];
                     de1 = new DefineEntity(contentItem);
                     contentItem = (ContentItemUC)Controls[index + 2];
@@ -130,8 +130,8 @@ namespace PharmacyTermDictionary.Controllers
                 }
                 else //Theo chiều từ Việt -> Anh
                 {
-                    keys[1] = term;
-                    keys[0] = contentItem.GetText();
+                    keys[Setting.VIETNAMESE_INDEX] = term;
+                    keys[Setting.ENGLISH_INDEX] = contentItem.GetText();
                     contentItem = (ContentItemUC)Controls[index + 1];
                     de2 = new DefineEntity(contentItem);
                     contentItem = (ContentItemUC)Controls[index + 2];
@@ -751,7 +751,7 @@ namespace PharmacyTermDictionary.Controllers
                     EntryEntity entry = HashIndexEntity.Search(aEntry, oldPos);
                     if (entry != null)
                     {
-                        FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, 2);
+                        FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, (int)FileOperation.OpenStyle.Read_Write);
                         if (fs != null)
                         {
                             BinaryReader br = new BinaryReader(fs);
@@ -912,7 +912,7 @@ namespace PharmacyTermDictionary.Controllers
         {
             try
             {
-                FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, 4);
+                FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, (int)FileOperation.OpenStyle.Truncated);
                 BinaryWriter bw = new BinaryWriter(fs);
 
                 PrimaryEntryEntity entry;
@@ -934,7 +934,7 @@ namespace PharmacyTermDictionary.Controllers
             BinaryWriter bw = null;
             try
             {
-                FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, 2);
+                FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, (int)FileOperation.OpenStyle.Read_Write);
                 bw = new BinaryWriter(fs);
 
                 if (bw != null)

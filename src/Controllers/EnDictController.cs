@@ -35,8 +35,8 @@ namespace PharmacyTermDictionary.Controllers
 				/*keys*/
 				string[] keys = new string[2];
 				contentUC = (ContentItemUC)Controls[index];
-				keys[0] = term.Trim();
-				keys[1] =contentUC.GetText().Trim();
+				keys[Setting.ENGLISH_INDEX] = term.Trim();
+				keys[Setting.VIETNAMESE_INDEX] =contentUC.GetText().Trim();
 				
 				/*definition*/
 				contentUC = (ContentItemUC)Controls[index + 1];
@@ -49,7 +49,7 @@ namespace PharmacyTermDictionary.Controllers
 				if(contentUC.GetType()==typeof(UploadImage) &&((UploadImage)contentUC).ImageType!="")
 				{
 					// hex word
-					strImage = MyConvertAndSearchAlgLibrary.GetHexHashStringFromWord(keys[0]);
+					strImage = MyConvertAndSearchAlgLibrary.GetHexHashStringFromWord(keys[Setting.ENGLISH_INDEX]);
 					// part
 					int iPart = index/Setting.TermPart;
 
@@ -223,7 +223,7 @@ namespace PharmacyTermDictionary.Controllers
 			{
 				for (int j=i+1; j<a.Length; j++)
 				{
-					int result = ci.Compare(a[i].Keys[1], a[j].Keys[1], o);
+					int result = ci.Compare(a[i].Keys[Setting.VIETNAMESE_INDEX], a[j].Keys[Setting.VIETNAMESE_INDEX], o);
 
 					if (result > 0)
 					{	
@@ -330,7 +330,7 @@ namespace PharmacyTermDictionary.Controllers
 			string DumpFileName = Setting.TempFile;
 			
 			/*open temply file*/
-			FileStream fw = FileOperation.OpenFile(Setting.TempFile, 1);
+			FileStream fw = FileOperation.OpenFile(Setting.TempFile, (int)OpenFileIndex.Create);
 			if (fw!=null)
 			{
 				BinaryWriter bw = new BinaryWriter(fw);
@@ -339,7 +339,7 @@ namespace PharmacyTermDictionary.Controllers
 			
 				ArrayList outputIndex = new ArrayList();
 				bw.BaseStream.SetLength(0);
-				byte[] temp = new byte[512];
+				byte[] temp = new byte[Setting.DictHeaderLength];
 				bw.Write(temp, 0, temp.Length);
 				DictController.ConstDataLength = 0;
 
@@ -364,7 +364,7 @@ namespace PharmacyTermDictionary.Controllers
 								if (WritePos < ulong.MaxValue)
 								{
 									ulong length = ((ulong)bw.BaseStream.Position - WritePos);
-									PrimaryEntryEntity pe = new PrimaryEntryEntity(t.Keys[1], 1, WritePos, length);
+									PrimaryEntryEntity pe = new PrimaryEntryEntity(t.Keys[Setting.VIETNAMESE_INDEX], 1, WritePos, length);
 									outputIndex.Add(pe);
 
 									p.FilePosition = WritePos;
@@ -433,7 +433,7 @@ namespace PharmacyTermDictionary.Controllers
 
 			for (int i=0; i<ate.Length; i++)
 			{
-				content += 	ate[i].DisplayContent(1, apee[i].IsSupporterDefination , i);
+				content += 	ate[i].DisplayContent(Setting.IS_E2V, apee[i].IsSupporterDefination , i);
 				content +="<hr/>";
 			}
 

@@ -657,7 +657,7 @@ namespace PharmacyTermDictionary.Controllers
                 cic = (ContentItemUC)controls[i];
                 if (cic.Type == TermElement.VnMeaning)
                 {
-                    keys[1] = cic.GetText();
+                    keys[Setting.VIETNAMESE_INDEX] = cic.GetText();
                 }
                 if (cic.Type == TermElement.EnDefination)
                 {
@@ -684,8 +684,8 @@ namespace PharmacyTermDictionary.Controllers
                 DefineEntity left, right;
                 if (isEn2Vn == 0)
                 {
-                    keys[0] = term;
-                    keys[1] = cic.GetText();
+                    keys[Setting.ENGLISH_INDEX] = term;
+                    keys[Setting.VIETNAMESE_INDEX] = cic.GetText();
                     cic = (ContentItemUC)Controls[index + 1];
                     left = new DefineEntity(cic);
                     cic = (ContentItemUC)Controls[index + 2];
@@ -693,8 +693,8 @@ namespace PharmacyTermDictionary.Controllers
                 }
                 else
                 {
-                    keys[1] = term;
-                    keys[0] = cic.GetText();
+                    keys[Setting.VIETNAMESE_INDEX] = term;
+                    keys[Setting.ENGLISH_INDEX] = cic.GetText();
                     cic = (ContentItemUC)Controls[index + 1];
                     right = new DefineEntity(cic);
                     cic = (ContentItemUC)Controls[index + 2];

@@ -45,7 +45,7 @@ namespace PharmacyTermDictionary.Controllers
             {
                 for (int j = i + 1; j < a.Length; ++j)
                 {
-                    int cmp = cp.Compare(a[i].Keys[0], a[j].Keys[0], ops);
+                    int cmp = cp.Compare(a[i].Keys[Setting.ENGLISH_INDEX], a[j].Keys[Setting.ENGLISH_INDEX], ops);
                     if (cmp > 0)
                     {
                         TermEntity k = a[i];
@@ -74,7 +74,7 @@ namespace PharmacyTermDictionary.Controllers
             bool bRet = true;
             try
             {
-                FileStream fsTemp = FileOperation.OpenFile(IndexDirectory + this.WordFileName, 1);
+                FileStream fsTemp = FileOperation.OpenFile(IndexDirectory + this.WordFileName, (int)OpenFileIndex.Create);
                 StreamWriter sw = new StreamWriter(fsTemp, UnicodeEncoding.Unicode);
                 sw.NewLine = "\r\n"; // ReadWords tách theo "\r\n" (Mono ghi "\n")
                 for (int i = 0; i < words.Length; ++i)
@@ -149,14 +149,14 @@ namespace PharmacyTermDictionary.Controllers
             try
             {
                 ContentItemUC content = (ContentItemUC)Controls[index];
-                keys[1] = term.Trim();
-                keys[0] = content.GetText().Trim(); //Word
+                keys[Setting.VIETNAMESE_INDEX] = term.Trim();
+                keys[Setting.ENGLISH_INDEX] = content.GetText().Trim(); //Word
                 content = (ContentItemUC)Controls[index + 1];
                 DefineEntity engDefinition = new DefineEntity(content);
                 content = (ContentItemUC)Controls[index + 2];
                 if (content.GetType() == typeof(PharmacyTermDictionary.Boundaries.UploadImage) && ((PharmacyTermDictionary.Boundaries.UploadImage)content).ImageType != "")
                 {
-                    imgName = MyConvertAndSearchAlgLibrary.GetHexHashStringFromWord(keys[0]);
+                    imgName = MyConvertAndSearchAlgLibrary.GetHexHashStringFromWord(keys[Setting.ENGLISH_INDEX]);
                     int nOrder = (index / Setting.TermPart);
                     imgName += "_" + nOrder.ToString() +  ((PharmacyTermDictionary.Boundaries.UploadImage)content).ImageType;
                     image = ((PharmacyTermDictionary.Boundaries.UploadImage)content).DisplayImage;
