@@ -36,8 +36,7 @@ namespace PharmacyTermDictionary
 
         public override String ToString()
         {
-            String str = _strContent;
-            return str;
+            return _strContent;
         }
 
         public String GetContent()
@@ -105,9 +104,7 @@ namespace PharmacyTermDictionary
 
         public bool Compare(DefineEntity def)
         {
-            bool eq = false;
-            eq = _strContent.CompareTo(def._strContent) == 0;
-            return eq;
+            return _strContent.CompareTo(def._strContent) == 0;
         }
     }
 

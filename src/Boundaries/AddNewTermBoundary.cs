@@ -983,7 +983,6 @@ namespace PharmacyTermDictionary.Boundaries
 		{
 			TermEntity t;
 			int j=(i/_iNumOfATermPart)*_iNumOfATermPart;
-			int z=j+_iNumOfATermPart-1;
 			t=_ctrlDict.BuildTerm(Controls, j, tboxTerm.Text);
 				return t;
 		}
@@ -1121,7 +1120,7 @@ namespace PharmacyTermDictionary.Boundaries
 							al.Add(t);
 							if (j>=_alSavedTermEntity.Count) break;
 							t=(TermEntity)_alSavedTermEntity[j];
-							result=String.Compare( t.Keys[(int)_iDictType],key,true);
+							result=String.Compare( t.Keys[_iDictType],key,true);
 						}
 						found=true;
 					}
@@ -1308,7 +1307,7 @@ namespace PharmacyTermDictionary.Boundaries
 
 		private void tboxTerm_KeyPress_1(object sender, KeyPressEventArgs e)
 		{
-			switch ((char)e.KeyChar)
+			switch (e.KeyChar)
 			{
 				case '\r':
 					if (_lboxIndex.Visible )

@@ -8,11 +8,9 @@ namespace PharmacyTermDictionary.Controllers
     {
         public static bool BackUpRemovedTerm(PrimaryEntryEntity[] entries)
         {
-            bool result;
             ArrayList al = new ArrayList();
             al.AddRange(entries);
-            result = BackUpRemovedTerm(al);
-            return result;
+            return BackUpRemovedTerm(al);
         }
         public static bool BackUpRemovedTerm(ArrayList alEntries)
         {

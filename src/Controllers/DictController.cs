@@ -1157,9 +1157,7 @@ namespace PharmacyTermDictionary.Controllers
         // Chuyển từ danh sách mảng sang kiểu mảng Strings
         protected string[] ConvertListToStringArray(ArrayList al)
         {
-            string[] aString = null;
-
-            aString = new string[al.Count];
+            string[] aString = new string[al.Count];
             for (int i = 0; i < al.Count; i++)
             {
                 aString[i] = (string)al[i];

@@ -327,8 +327,6 @@ namespace PharmacyTermDictionary.Controllers
 		{
 			bool result = true;
 
-			string DumpFileName = Setting.TempFile;
-			
 			/*open temply file*/
 			FileStream fw = FileOperation.OpenFile(Setting.TempFile, (int)OpenFileIndex.Create);
 			if (fw!=null)

@@ -176,7 +176,7 @@ namespace PharmacyTermDictionary.Controllers
             BinaryWriter bw = null;
             try
             {
-                FileStream fs = FileOperation.OpenFile(DictFileName, (int)(OpenFileIndex.AddToEnd));
+                FileStream fs = FileOperation.OpenFile(DictFileName, (int)OpenFileIndex.AddToEnd);
                 bw = new BinaryWriter(fs, Encoding.Unicode);
                 TermEntity term;
                 for (int i = 0; i < _alTerms.Count; i++)
@@ -294,7 +294,7 @@ namespace PharmacyTermDictionary.Controllers
                             count++;
                         }
                     }
-                    bw.Write((int)count);
+                    bw.Write(count);
                 }
                 bw.Close();
             }
