@@ -21,7 +21,7 @@ namespace PharmacyTermDictionary
             this.cmdUpdateDict = new System.Windows.Forms.Button();
             this.cboxLoaiTuDien = new System.Windows.Forms.ComboBox();
             this.lblTuDien = new System.Windows.Forms.Label();
-            this.button1 = new System.Windows.Forms.Button();
+            this.cmdDefragment = new System.Windows.Forms.Button();
             this.tboxResultTerm = new System.Windows.Forms.TextBox();
             this.cmdSpeech = new System.Windows.Forms.Button();
             this.cmdGoToNextEntry = new System.Windows.Forms.Button();
@@ -124,7 +124,7 @@ namespace PharmacyTermDictionary
             // splitContainer1.Panel2
             // 
             this.splitContainer1.Panel2.BackColor = System.Drawing.Color.Lavender;
-            this.splitContainer1.Panel2.Controls.Add(this.button1);
+            this.splitContainer1.Panel2.Controls.Add(this.cmdDefragment);
             this.splitContainer1.Panel2.Controls.Add(this.tboxResultTerm);
             this.splitContainer1.Panel2.Controls.Add(this.cmdSpeech);
             this.splitContainer1.Panel2.Controls.Add(this.cmdGoToNextEntry);
@@ -217,16 +217,16 @@ namespace PharmacyTermDictionary
             this.lblTuDien.TabIndex = 20;
             this.lblTuDien.Text = "Từ điển:";
             // 
-            // button1
+            // cmdDefragment
             // 
-            this.button1.Location = new System.Drawing.Point(362, -3);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(49, 23);
-            this.button1.TabIndex = 5;
-            this.button1.Text = "Defrag";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Visible = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.cmdDefragment.Location = new System.Drawing.Point(362, -3);
+            this.cmdDefragment.Name = "cmdDefragment";
+            this.cmdDefragment.Size = new System.Drawing.Size(49, 23);
+            this.cmdDefragment.TabIndex = 5;
+            this.cmdDefragment.Text = "Defrag";
+            this.cmdDefragment.UseVisualStyleBackColor = true;
+            this.cmdDefragment.Visible = false;
+            this.cmdDefragment.Click += new System.EventHandler(this.cmdDefragment_Click);
             // 
             // tboxResultTerm
             // 
@@ -326,7 +326,7 @@ namespace PharmacyTermDictionary
             this.mitemEnDict.Size = new System.Drawing.Size(171, 22);
             this.mitemEnDict.Text = "Từ điển Anh - Việt";
             this.mitemEnDict.ToolTipText = "Mở từ điển Anh - Việt";
-            this.mitemEnDict.Click += new System.EventHandler(this.từĐiểnAnhViệtToolStripMenuItem_Click);
+            this.mitemEnDict.Click += new System.EventHandler(this.mitemEnDict_Click);
             // 
             // mitemVnDict
             // 
@@ -438,7 +438,7 @@ namespace PharmacyTermDictionary
             this.cmdOpenMainMenu.Size = new System.Drawing.Size(27, 26);
             this.cmdOpenMainMenu.Slide = 0;
             this.cmdOpenMainMenu.TabIndex = 1;
-            this.cmdOpenMainMenu.Click += new System.EventHandler(this.myButtonImage1_Click_1);
+            this.cmdOpenMainMenu.Click += new System.EventHandler(this.cmdOpenMainMenu_Click);
             this.cmdOpenMainMenu.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmdOpenMainMenu_KeyPress);
             // 
             // cmdSearch
@@ -452,7 +452,7 @@ namespace PharmacyTermDictionary
             this.cmdSearch.Size = new System.Drawing.Size(27, 26);
             this.cmdSearch.Slide = 0;
             this.cmdSearch.TabIndex = 4;
-            this.cmdSearch.Click += new System.EventHandler(this.myButtonImage1_Click);
+            this.cmdSearch.Click += new System.EventHandler(this.cmdSearch_Click);
             this.cmdSearch.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.cmdSearch_KeyPress);
             // 
             // DictMainBoundary
@@ -521,7 +521,7 @@ namespace PharmacyTermDictionary
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label lblIndex;
         private System.Windows.Forms.TextBox tboxResultTerm;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button cmdDefragment;
         private System.Windows.Forms.Panel panelIndexTitle;
     }
 }

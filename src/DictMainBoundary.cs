@@ -350,11 +350,6 @@ namespace PharmacyTermDictionary
             cmdSearch.Terminate();
         }
 
-        private void myButtonImage1_Click(object sender, EventArgs e)
-        {
-            SearchTerm();
-        }
-
         private void cmdSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == '\r') // Enter
@@ -367,7 +362,7 @@ namespace PharmacyTermDictionary
         {
         }
 
-        private void myButtonImage1_Click_1(object sender, EventArgs e)
+        private void cmdOpenMainMenu_Click(object sender, EventArgs e)
         {
             OpenMainMenu();
         }
@@ -521,7 +516,7 @@ namespace PharmacyTermDictionary
            }
        }
 
-        private void từĐiểnAnhViệtToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mitemEnDict_Click(object sender, EventArgs e)
         {
             cboxLoaiTuDien.SelectedIndex = 0;
         }
@@ -656,7 +651,7 @@ namespace PharmacyTermDictionary
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void cmdDefragment_Click(object sender, EventArgs e)
         {
             EnDictController dict = new EnDictController();
             if (dict.Defragment())

@@ -21,7 +21,7 @@ namespace PharmacyTermDictionary.Boundaries
 		ArrayList _alSavedTermEntity,_alPrimaryEntites;
 		PrimaryEntryEntity[] _aOldPrimaryEntries;
 		private DictController _ctrlDict;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblTerm;
 		private System.Windows.Forms.ToolStripButton mitemMoveUp;
 		private System.Windows.Forms.ToolStripButton mitemMoveDown;
 		private System.Windows.Forms.ToolStripButton mitemMoveTop, mitemMoveBottom;
@@ -107,7 +107,7 @@ namespace PharmacyTermDictionary.Boundaries
 			this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
 			this.mitemSave_Close = new System.Windows.Forms.ToolStripButton();
 			this.tboxTerm = new System.Windows.Forms.ComboBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblTerm = new System.Windows.Forms.Label();
 			this.menuMain = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.mstripAdd = new System.Windows.Forms.ToolStripMenuItem();
 			this.mstripRemove = new System.Windows.Forms.ToolStripMenuItem();
@@ -256,14 +256,14 @@ namespace PharmacyTermDictionary.Boundaries
 			this.tboxTerm.SelectedValueChanged += new System.EventHandler(this.tboxTerm_SelectedValueChanged);
 			this.tboxTerm.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tboxTerm_KeyDown);
 			// 
-			// label1
+			// lblTerm
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(33, 31);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(62, 13);
-			this.label1.TabIndex = 100;
-			this.label1.Text = "Thuật ngữ :";
+			this.lblTerm.AutoSize = true;
+			this.lblTerm.Location = new System.Drawing.Point(33, 31);
+			this.lblTerm.Name = "lblTerm";
+			this.lblTerm.Size = new System.Drawing.Size(62, 13);
+			this.lblTerm.TabIndex = 100;
+			this.lblTerm.Text = "Thuật ngữ :";
 			// 
 			// menuMain
 			// 
@@ -473,7 +473,7 @@ namespace PharmacyTermDictionary.Boundaries
 			this.Controls.Add(this.tboxTerm);
 			this.Controls.Add(this.tstripTool);
 			this.Controls.Add(this.toolStrip1);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.lblTerm);
 			this.DoubleBuffered = true;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MinimumSize = new System.Drawing.Size(600, 300);

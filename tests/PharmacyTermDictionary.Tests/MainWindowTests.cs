@@ -192,7 +192,7 @@ namespace PharmacyTermDictionary.Tests
             Click(Field<ToolStripMenuItem>(Main, "mitemRemove"));
             long before = new FileInfo(Setting.DictFileName).Length;
 
-            Click(Field<Button>(Main, "button1"));
+            Click(Field<Button>(Main, "cmdDefragment"));
             Assert.True(new FileInfo(Setting.DictFileName).Length < before);
             Assert.Contains("viên nén", Html("tablet"));
             Dicts.SelectedIndex = 1;
