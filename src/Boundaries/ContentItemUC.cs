@@ -49,7 +49,7 @@ namespace PharmacyTermDictionary.Boundaries
         string _strInfo;
 
         public delegate void SetItemVisible_ProcessHandler();
-        SetItemVisible_ProcessHandler f;
+        SetItemVisible_ProcessHandler _SetSelectedProcess;
 
         Color _clrCurrent = Color.Black;
 
@@ -110,9 +110,9 @@ namespace PharmacyTermDictionary.Boundaries
         public event SetItemVisible_ProcessHandler SetSelected_Process
         {
             [MethodImplAttribute(MethodImplOptions.Synchronized)]
-            add { f += value; }
+            add { _SetSelectedProcess += value; }
             [MethodImplAttribute(MethodImplOptions.Synchronized)]
-            remove { f -= value; }
+            remove { _SetSelectedProcess -= value; }
         }
         #endregion
 
@@ -178,7 +178,7 @@ namespace PharmacyTermDictionary.Boundaries
         private void ucSelectedBtn_Click(object sender, EventArgs e)
         {
             _bClicked = true;
-            if (f != null) f();
+            if (_SetSelectedProcess != null) _SetSelectedProcess();
         }
 
         #endregion
