@@ -44,10 +44,8 @@ namespace PharmacyTermDictionary
         /// <returns></returns>
         public static string GetHexHashStringFromWord(string word)
         {
-            string hash = "";
             MD5HashAlg alg = new MD5HashAlg();
-            hash = alg.HashToHexa(word);
-            return hash;
+            return alg.HashToHexa(word);
         }
 
         /// <summary>
@@ -79,7 +77,6 @@ namespace PharmacyTermDictionary
                 int _iEndPos = endPos;
                 int _iMidPos = startPos;
                 int _iComp = 0;
-                int keyLength = key.Length - 1;
 
                 // chay tim nhi phan
                 while (_iStartPos <= _iEndPos)
@@ -180,7 +177,6 @@ namespace PharmacyTermDictionary
                 int _iEndPos = endPos;
                 int _iMidPos = startPos;
                 int _iComp = 0;
-                int keyLength = key.Length - 1;
 
                 // chay tim nhi phan
                 while (_iStartPos <= _iEndPos)
@@ -242,7 +238,6 @@ namespace PharmacyTermDictionary
                 int _iEndPos = endPos;
                 int _iMidPos = startPos;
                 int _iComp = 0;
-                int keyLength = key.Length - 1;
 
                 // chay tim nhi phan
                 while (_iStartPos <= _iEndPos)
@@ -446,7 +441,6 @@ namespace PharmacyTermDictionary
         public static int Compare(string k1, string k2, int length, CompareOptions co)
         {
             CompareInfo c = CompareInfo.GetCompareInfo("vi-VN");
-            int ret = 0;
 
             if (k1.Length > length)
                 k1 = k1.Substring(0, length);
@@ -456,9 +450,7 @@ namespace PharmacyTermDictionary
 
 
 
-            ret = c.Compare(k1, k2, co);
-
-            return ret;
+            return c.Compare(k1, k2, co);
         }
 
         public static int Compare(string k1, string k2, CompareOptions co)
@@ -472,7 +464,6 @@ namespace PharmacyTermDictionary
         {
             CompareInfo c = CompareInfo.GetCompareInfo("vi-VN");
             CompareOptions co = CompareOptions.IgnoreCase;
-            CompareInfo info2 = CultureInfo.InvariantCulture.CompareInfo;
 
             return c.Compare(k1, k2, co);
 

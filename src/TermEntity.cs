@@ -470,12 +470,11 @@ namespace PharmacyTermDictionary
                 lineLgh = (ulong)bw.BaseStream.Position;
 
                 //Lưu trữ dữ liệu
-                BinaryWriter bTempWriter = bw;
                 Byte[] byteList;
 
                 String str = ToStringForSaving();
                 byteList = Encoding.Unicode.GetBytes(str);
-                bTempWriter.Write(byteList);
+                bw.Write(byteList);
 
                 //Save image
                 if (_strImageName != "")
