@@ -43,7 +43,7 @@ namespace PharmacyTermDictionary.Controllers
                 _aHashIndex[i].NextLevelHashIndex = _aHashIndex[i + 1];
             _aHashIndex[i].NextLevelHashIndex = null;
 
-            for (i = HashIndexEntity.Levels - 1; i > 1; i--)
+            for (i = HashIndexEntity.Levels - 1; i > 0; i--)
                 _aHashIndex[i].PreLevelIndex = _aHashIndex[i - 1];
             _aHashIndex[i].PreLevelIndex = null;
         }
@@ -187,6 +187,7 @@ namespace PharmacyTermDictionary.Controllers
         public PrimaryEntryEntity[] Search(string Key)
         { 
             PrimaryEntryEntity[] aPrimaryEntryEntity = null;
+            BinaryReader br = null;
 
             try
             {
@@ -196,7 +197,7 @@ namespace PharmacyTermDictionary.Controllers
                     long end;
                     ArrayList alPrimaryIndex;
 
-                    BinaryReader br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
+                    br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
                     if (br != null)
                     {
                         alPrimaryIndex = new ArrayList();
@@ -235,6 +236,8 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (br != null)
+                    br.Close();
                 return null;
             }
 
@@ -714,10 +717,9 @@ namespace PharmacyTermDictionary.Controllers
                         index = Remove(ref allPrimaryIndex, alOldPrimIndex);
 
                     int stop = InsertNewEntries(alNewPrimIndex, allPrimaryIndex);
-                    WritePrimaryIndex(ref allPrimaryIndex);
-                    Rebuild(allPrimaryIndex);
-                    WriteFiles();
-                    rtn = true;
+                    rtn = WritePrimaryIndex(ref allPrimaryIndex);
+                    rtn &= Rebuild(allPrimaryIndex);
+                    rtn &= WriteFiles();
                 }
                 catch
                 {
@@ -765,6 +767,7 @@ namespace PharmacyTermDictionary.Controllers
                                 tempEntry.FilePosition = newPos;
                                 bw.BaseStream.Position = (long)entry.FilePosition;
                                 tempEntry.WriteFile(bw);
+                                rtn = true;
                             }
                             fs.Close();
                         }
@@ -910,10 +913,11 @@ namespace PharmacyTermDictionary.Controllers
         #region Ghi chỉ mục chính
         public bool WritePrimaryIndex(ref ArrayList alPrimaryIndex)
         {
+            BinaryWriter bw = null;
             try
             {
                 FileStream fs = FileOperation.OpenFile(IndexDirectory + IndexFileName, (int)FileOperation.OpenStyle.Truncated);
-                BinaryWriter bw = new BinaryWriter(fs);
+                bw = new BinaryWriter(fs);
 
                 PrimaryEntryEntity entry;
                 for (int i = 0; i < alPrimaryIndex.Count; i++)
@@ -925,6 +929,8 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (bw != null)
+                    bw.Close();
                 return false;
             }
             return true;
@@ -1033,10 +1039,11 @@ namespace PharmacyTermDictionary.Controllers
         public ArrayList AppendTermToDict(PrimaryEntryEntity[] oldPrimaryIndex, ArrayList TermEntites)
         {
             ArrayList alInnerIndex = new ArrayList();
+            BinaryWriter bw = null;
             try
             {
                 FileStream fs = new FileStream(Setting.DictFileName, FileMode.OpenOrCreate, FileAccess.Write);
-                BinaryWriter bw = new BinaryWriter(fs, Encoding.Unicode);
+                bw = new BinaryWriter(fs, Encoding.Unicode);
                 if (bw != null)
                 {
                     TermEntity tempEntry;
@@ -1062,6 +1069,9 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (bw != null)
+                    bw.Close();
+                alInnerIndex = null;
             }
             return alInnerIndex;
         }
@@ -1071,14 +1081,15 @@ namespace PharmacyTermDictionary.Controllers
 
         public ArrayList ReadPrimaryIndex(ulong pos, int Count)
         {
+            BinaryReader br = null;
             try
             {
-                BinaryReader br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
+                br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
                 ArrayList aTerms = new ArrayList();
                 br.BaseStream.Position = (long)pos;
 
                 string temp = "";
-                while (br.BaseStream.Position < br.BaseStream.Length && aTerms.Count <= Count)
+                while (br.BaseStream.Position < br.BaseStream.Length && aTerms.Count < Count)
                 {
                     PrimaryEntryEntity entry = new PrimaryEntryEntity();
                     entry.ReadFile(br);
@@ -1094,14 +1105,17 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (br != null)
+                    br.Close();
                 return null;
             }
         }
         public ArrayList ReadPrimaryIndex(long start, long end)
         {
+            BinaryReader br = null;
             try
             {
-                BinaryReader br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
+                br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
                 ArrayList aTerms = new ArrayList();
                 br.BaseStream.Position = start;
                 while (br.BaseStream.Position < end && br.BaseStream.Position < br.BaseStream.Length)
@@ -1116,6 +1130,8 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (br != null)
+                    br.Close();
                 return null;
             }
         }
@@ -1131,9 +1147,10 @@ namespace PharmacyTermDictionary.Controllers
         }
         public ArrayList ReadAllPrimaryIndex()
         {
+            BinaryReader br = null;
             try
             {
-                BinaryReader br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
+                br = FileOperation.OpenToRead(IndexDirectory + IndexFileName);
                 ArrayList aTerms = new ArrayList();
                 while (br.BaseStream.Position < br.BaseStream.Length)
                 {
@@ -1146,6 +1163,8 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (br != null)
+                    br.Close();
                 return null;
             }
         }
@@ -1249,6 +1268,7 @@ namespace PharmacyTermDictionary.Controllers
                 catch
                 { 
                 }
+                sr.Close();
             }
             cssContent += "</script>";
             return cssContent;

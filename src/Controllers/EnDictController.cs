@@ -121,15 +121,13 @@ namespace PharmacyTermDictionary.Controllers
 					}
 				
 					/*write*/
-					WritePrimaryIndex(ref alPrimaryIndex);
+					result = WritePrimaryIndex(ref alPrimaryIndex);
 
 					/*re-build pri index and spare index*/
-					Rebuild(alPrimaryIndex);
+					result &= Rebuild(alPrimaryIndex);
 
 					/*write files (key deleted, key sp element)*/
-					WriteFiles();
-
-					result = true;
+					result &= WriteFiles();
 				}
 				catch
 				{

@@ -43,7 +43,7 @@ namespace PharmacyTermDictionary.Controllers
             _aHashIndex[i].NextLevelHashIndex = null;
             //cap PreLevelEntity
             i = HashIndexEntity.Levels - 1;
-            for (; i > 1; i--)
+            for (; i > 0; i--)
                 _aHashIndex[i].PreLevelIndex = _aHashIndex[i - 1];
             _aHashIndex[i].PreLevelIndex = null;
         }
@@ -139,6 +139,7 @@ namespace PharmacyTermDictionary.Controllers
         public PrimaryEntryEntity[] Search(String Key)
         {
             PrimaryEntryEntity[] result = null;
+            BinaryReader br = null;
             try
             {
                 EntryEntity[] pees = this._aHashIndex[0].Search(Key, 0, this._aHashIndex[0].GetEntryCount());
@@ -147,7 +148,7 @@ namespace PharmacyTermDictionary.Controllers
                 {
                     long upperbound;
                     ArrayList alIndex;
-                    BinaryReader br = FileOperation.OpenToRead(this.IndexFileName);
+                    br = FileOperation.OpenToRead(this.IndexFileName);
                     if (br != null)
                     {
                         alIndex = new ArrayList();
@@ -180,7 +181,7 @@ namespace PharmacyTermDictionary.Controllers
                     }
                 }
             }
-            catch { return null; }
+            catch { if (br != null) br.Close(); return null; }
             return result;
         }
 
@@ -302,17 +303,18 @@ namespace PharmacyTermDictionary.Controllers
 
         public ArrayList ReadPrimaryIndex(ulong pos, int Count)
         {
+            BinaryReader br = null;
             try
             {
                 ArrayList alIndex;
                 String lastKey, curKey;
-                BinaryReader br = FileOperation.OpenToRead(this.IndexFileName);
+                br = FileOperation.OpenToRead(this.IndexFileName);
                 alIndex = new ArrayList();
                 br.BaseStream.Position = (long)pos;
 
                 #region Read all if Count = MAXCOUNT
                 lastKey = "";
-                while (br.BaseStream.Position < br.BaseStream.Length && alIndex.Count <= Count)
+                while (br.BaseStream.Position < br.BaseStream.Length && alIndex.Count < Count)
                 {
                     PrimaryEntryEntity pee = new PrimaryEntryEntity();
                     pee.ReadFile(br);
@@ -327,7 +329,7 @@ namespace PharmacyTermDictionary.Controllers
                 return alIndex;
                 #endregion
             }
-            catch { return null; }
+            catch { if (br != null) br.Close(); return null; }
         }
         public String[] ReadPrimaryIndex()
         {

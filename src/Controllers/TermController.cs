@@ -200,10 +200,11 @@ namespace PharmacyTermDictionary.Controllers
         public bool WriteWord(string fileName)
         {
             bool result = true;
+            StreamWriter sw = null;
             try
             {
                 FileStream fs = FileOperation.OpenFile(fileName, (int)OpenFileIndex.Create);
-                StreamWriter sw = new StreamWriter(fs, Encoding.Unicode);
+                sw = new StreamWriter(fs, Encoding.Unicode);
                 string[] words = GetIndexWords();
                 MyConvertAndSearchAlgLibrary.InterchangeSortIndex(ref words);
                 for (int i = 0; i < words.Length; i++)
@@ -214,6 +215,8 @@ namespace PharmacyTermDictionary.Controllers
             }
             catch
             {
+                if (sw != null)
+                    sw.Close();
                 result = false;
             }
             return result;
@@ -254,16 +257,22 @@ namespace PharmacyTermDictionary.Controllers
             BinaryWriter bw = FileOperation.OpenToWrite(IndexFile);
             if (bw != null)
             {
-                if (_alPrimaryIndex != null)
+                try
                 {
-                    PrimaryEntryEntity pee;
-                    for (int i = 0; i < _alPrimaryIndex.Count; i++)
+                    if (_alPrimaryIndex != null)
                     {
-                        pee = (PrimaryEntryEntity)_alPrimaryIndex[i];
-                        pee.WriteFile(bw);
+                        PrimaryEntryEntity pee;
+                        for (int i = 0; i < _alPrimaryIndex.Count; i++)
+                        {
+                            pee = (PrimaryEntryEntity)_alPrimaryIndex[i];
+                            pee.WriteFile(bw);
+                        }
                     }
                 }
-                bw.Close();
+                finally
+                {
+                    bw.Close();
+                }
             }
             return result;
         }
@@ -274,29 +283,35 @@ namespace PharmacyTermDictionary.Controllers
             BinaryWriter bw = FileOperation.OpenToWrite(IndexFile);
             if (bw != null)
             {
-                if (_alPrimaryIndex != null)
+                try
                 {
-                    PrimaryEntryEntity pee;
-                    int start;
-                    if (type == 0)
-                        start = 0;
-                    else
-                        start = 1;
-                    int count = 0;
-                    string _key = "";
-                    for (int i = start; i < _alPrimaryIndex.Count; i = i + 2)
+                    if (_alPrimaryIndex != null)
                     {
-                        pee = (PrimaryEntryEntity)_alPrimaryIndex[i];
-                        pee.WriteFile(bw);
-                        if (count == 0 || (count > 0 && _key != pee.Key))
+                        PrimaryEntryEntity pee;
+                        int start;
+                        if (type == 0)
+                            start = 0;
+                        else
+                            start = 1;
+                        int count = 0;
+                        string _key = "";
+                        for (int i = start; i < _alPrimaryIndex.Count; i = i + 2)
                         {
-                            _key = pee.Key;
-                            count++;
+                            pee = (PrimaryEntryEntity)_alPrimaryIndex[i];
+                            pee.WriteFile(bw);
+                            if (count == 0 || (count > 0 && _key != pee.Key))
+                            {
+                                _key = pee.Key;
+                                count++;
+                            }
                         }
+                        bw.Write(count);
                     }
-                    bw.Write(count);
                 }
-                bw.Close();
+                finally
+                {
+                    bw.Close();
+                }
             }
             return result;
         }

@@ -125,11 +125,10 @@ namespace PharmacyTermDictionary.Controllers
                                 MyConvertAndSearchAlgLibrary.InsertTo(ref words, pee.Key, pos);
                         }
                     }
-                    WritePrimaryIndex(ref primayIndecies);
-                    WriteWord(words);
-                    Rebuild(primayIndecies);
-                    WriteFiles();
-                    bRet = true;
+                    bRet = WritePrimaryIndex(ref primayIndecies);
+                    bRet &= WriteWord(words);
+                    bRet &= Rebuild(primayIndecies);
+                    bRet &= WriteFiles();
                 }
                 catch
                 {
