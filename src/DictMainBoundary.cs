@@ -405,6 +405,7 @@ namespace PharmacyTermDictionary
             else
                 if (tboxResultTerm.Text != "")
                     wbrowserResult.DocumentText = textResult;
+            panel.Dispose();
             this.Show();
        }
 

@@ -595,7 +595,12 @@ namespace PharmacyTermDictionary.Boundaries
 						if (result==DialogResult.Yes)
 					{
 						_bSaved=Save();
-						
+						if (!_bSaved)
+						{
+							e.Cancel =true;
+							msg=new MessageBoxDlg("Thông báo lỗi","Không thể lưu trữ được dữ liệu",MessageBoxButtons.OK);
+							msg.ShowDialog();
+						}
 					}
 					return;
 				}
@@ -1602,7 +1607,7 @@ namespace PharmacyTermDictionary.Boundaries
 				checkTerm();
 				ContentItemUC.IsSpellCheckingOn=isOn;
 				if (SetSpellCheckingOn_Event!=null)
-					SetSpellCheckingOn_Event(true);
+					SetSpellCheckingOn_Event(isOn);
 			}
 			
 		}

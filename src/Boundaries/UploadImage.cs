@@ -64,6 +64,7 @@ namespace PharmacyTermDictionary.Boundaries
                 picImage.Image = null;
                 if (_bmpDisplay != null) _bmpDisplay.Dispose();
                 _bmpDisplay = null;
+                _strImageType = "";
                 if (File.Exists(value))
                 {
                     using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(value)))
@@ -93,7 +94,17 @@ namespace PharmacyTermDictionary.Boundaries
                 dlg.Filter = "Hình ảnh (*.png;*.jpg;*.jpeg;*.bmp;*.gif)|*.png;*.jpg;*.jpeg;*.bmp;*.gif";
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    Path = dlg.FileName;
+                    string oldPath = _strPath;
+                    try
+                    {
+                        Path = dlg.FileName;
+                    }
+                    catch (ArgumentException)
+                    {
+                        // Tập tin không phải là hình: giữ lại hình cũ
+                        Path = oldPath;
+                        return;
+                    }
                     if (OnChangeImage != null) OnChangeImage(true);
                 }
             }
