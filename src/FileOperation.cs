@@ -116,11 +116,13 @@ namespace PharmacyTermDictionary
             return fStream;
         }
 
-        public static void UpdateContent(string FileName, int UpdatePos, int NewValue)
+        public static bool UpdateContent(string FileName, int UpdatePos, int NewValue)
         {
+            bool isSucceed = true;
+            FileStream fStream = null;
             try
             {
-                FileStream fStream = OpenFile(FileName, (int)FileOperation.OpenStyle.Read_Write);
+                fStream = OpenFile(FileName, (int)FileOperation.OpenStyle.Read_Write);
                 BinaryReader BR = new BinaryReader(fStream);
                 BinaryWriter BW = new BinaryWriter(fStream);
                 int oldValue = BR.ReadInt32();
@@ -133,13 +135,18 @@ namespace PharmacyTermDictionary
             }
             catch
             {
+                if (fStream != null)
+                    fStream.Close();
+                isSucceed = false;
             }
-
+            return isSucceed;
         }
 
-        public static void Write(string FileName, int[] a)
+        public static bool Write(string FileName, int[] a)
         {
             BinaryWriter BW = OpenToWrite(FileName);
+            if (BW == null)
+                return false;
 
             for (int i = 0; i < a.Length; i++)
             {
@@ -148,6 +155,7 @@ namespace PharmacyTermDictionary
 
             BW.BaseStream.Close();
             BW.Close();
+            return true;
         }
 
         public static bool IsExistAndCreateFolder(string FolderName)

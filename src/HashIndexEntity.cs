@@ -147,6 +147,10 @@ namespace PharmacyTermDictionary
             if (pos != -1 && Compare(GetEntry(pos).Key, key) == 0)
                 return -1;
             _alEntries.Insert(pos + 1, new EntryEntity(key, startPosInNextLevelIndex, filePos));
+            if (GetEntryCount() > 1 && pos + 1 <= _iLongestKeyIndex)
+                _iLongestKeyIndex++;
+            if (key.Length > GetEntry(_iLongestKeyIndex).Key.Length)
+                _iLongestKeyIndex = pos + 1;
             return pos + 1;
         }
 
