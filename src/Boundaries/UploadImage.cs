@@ -54,26 +54,27 @@ namespace PharmacyTermDictionary.Boundaries
         {
             get { return _bmpDisplay; }
         }
-        // Đọc hình vào bộ nhớ để không khóa tập tin
+        // Đọc hình vào bộ nhớ để không khóa tập tin; tập tin không phải là hình thì
+        // ném ArgumentException trước khi hình cũ bị thay
         public string Path
         {
             get { return _strPath; }
             set
             {
-                _strPath = value;
-                picImage.Image = null;
-                if (_bmpDisplay != null) _bmpDisplay.Dispose();
-                _bmpDisplay = null;
-                _strImageType = "";
+                Bitmap bmpNew = null;
                 if (File.Exists(value))
                 {
                     using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(value)))
                     using (Image img = Image.FromStream(ms))
                     {
-                        _bmpDisplay = new Bitmap(img);
+                        bmpNew = new Bitmap(img);
                     }
-                    _strImageType = System.IO.Path.GetExtension(value);
                 }
+                _strPath = value;
+                picImage.Image = null;
+                if (_bmpDisplay != null) _bmpDisplay.Dispose();
+                _bmpDisplay = bmpNew;
+                _strImageType = (bmpNew != null) ? System.IO.Path.GetExtension(value) : "";
                 picImage.Image = _bmpDisplay;
             }
         }
@@ -94,15 +95,13 @@ namespace PharmacyTermDictionary.Boundaries
                 dlg.Filter = "Hình ảnh (*.png;*.jpg;*.jpeg;*.bmp;*.gif)|*.png;*.jpg;*.jpeg;*.bmp;*.gif";
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
-                    string oldPath = _strPath;
                     try
                     {
                         Path = dlg.FileName;
                     }
                     catch (ArgumentException)
                     {
-                        // Tập tin không phải là hình: giữ lại hình cũ
-                        Path = oldPath;
+                        // Tập tin không phải là hình: hình cũ vẫn giữ nguyên
                         return;
                     }
                     if (OnChangeImage != null) OnChangeImage(true);
