@@ -478,7 +478,7 @@ namespace PharmacyTermDictionary.Boundaries
                     }
                     tboxContent.SelectionStart = startPos;
                     tboxContent.SelectionLength = 0;
-                    tboxContent.SelectionColor = _clrCurrent;
+                    if (startPos < tboxContent.TextLength) tboxContent.SelectionColor = _clrCurrent;
                 }
                 textChanged = false;
                 textLength = tboxContent.Text.Length;
@@ -529,7 +529,7 @@ namespace PharmacyTermDictionary.Boundaries
                             }
                             tboxContent.SelectionStart = startPos;
                             tboxContent.SelectionLength = 0;
-                            tboxContent.SelectionColor = _clrCurrent;
+                            if (startPos < tboxContent.TextLength) tboxContent.SelectionColor = _clrCurrent;
                         }
                         textChanged = false;
                         textLength = tboxContent.Text.Length;

@@ -70,6 +70,15 @@ namespace PharmacyTermDictionary.Tests
             Click(Field<ToolStripMenuItem>(editor, "mstripExitWithoutSave"));
         }
 
+        // Selects all of a box's text, deletes it and lets the box paint
+        static void EmptyAndPaint(RichTextBox box)
+        {
+            box.SelectAll();
+            box.SelectedText = "";
+            using (Bitmap shot = new Bitmap(box.Width, box.Height))
+                box.DrawToBitmap(shot, box.ClientRectangle);
+        }
+
         static void TypeAspirin(AddNewTermBoundary editor)
         {
             NewTerm(editor, "aspirin");
@@ -317,13 +326,14 @@ namespace PharmacyTermDictionary.Tests
                 {
                     NewTerm(editor, "asprin");
                     RichTextBox definition = Field<RichTextBox>(Block(editor, 1), "tboxContent");
-                    definition.Text = "A salicylatte drug";
+                    definition.Text = "A salicylatte drug pilll";
                     // On at first; off turns the checking menu items off, and on again
                     ToolStripMenuItem turnOn = Field<ToolStripMenuItem>(editor, "mitemTurnOnSpellChecker");
                     Click(turnOn);
                     Assert.False(Field<ToolStripMenuItem>(editor, "mitemCheckSpell").Enabled);
                     Click(turnOn);
                     Assert.True(turnOn.Checked);
+                    definition.Select(definition.TextLength, 0);
                     Click(Field<ToolStripMenuItem>(editor, "mitemCheckSpell"));
                     // The word list is read on the editor's timer, once this click is over
                     When(() => ContentItemUC.SpellChecker != null ? editor : null, form =>
@@ -333,13 +343,17 @@ namespace PharmacyTermDictionary.Tests
                         Assert.Equal(Color.Red, definition.SelectionColor);
                         definition.Select(14, 4);
                         Assert.NotEqual(Color.Red, definition.SelectionColor);
+                        // Checked with the caret after a red word at its end, the box can still be emptied
+                        EmptyAndPaint(definition);
 
                         Click(Field<ToolStripMenuItem>(editor, "mitemCheckSpellAsTyping"));
+                        definition.Text = "A salicylatte drug";
                         definition.Select(definition.TextLength, 0);
                         Type(definition, " pilll");
                         Call(definition, "OnKeyDown", new KeyEventArgs(Keys.Space));
                         definition.Select(19, 5);
                         Assert.Equal(Color.Red, definition.SelectionColor);
+                        EmptyAndPaint(definition);
                         ExitWithoutSaving(editor);
                     });
                 });
