@@ -347,6 +347,7 @@ namespace PharmacyTermDictionary.Tests
                         EmptyAndPaint(definition);
 
                         Click(Field<ToolStripMenuItem>(editor, "mitemCheckSpellAsTyping"));
+                        // Set again: in a box emptied by deleting, Mono's Find no longer finds whole words
                         definition.Text = "A salicylatte drug";
                         definition.Select(definition.TextLength, 0);
                         Type(definition, " pilll");
